@@ -13,7 +13,6 @@ public class TrapSpikes : TrapBase
 
 	public Holoville.HOTween.Path.HOPath path;
 
-	private Sequence seq;
 
 	public bool isFlower;
 

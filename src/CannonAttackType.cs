@@ -1,0 +1,6 @@
+// Which way a cannon bullet flies.
+public enum CannonAttackType
+{
+	BulletLeft,
+	BulletRight
+}

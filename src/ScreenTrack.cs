@@ -1,0 +1,8 @@
+// The screen names logged to analytics.
+public enum ScreenTrack
+{
+	MenuScene,
+	MapScene,
+	ShopScene,
+	MainGameScene
+}

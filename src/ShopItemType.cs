@@ -1,0 +1,7 @@
+// What a shop row sells.
+public enum ShopItemType
+{
+	Heart,
+	Kame,
+	Power
+}

@@ -1,0 +1,60 @@
+// Stand-in for the engine's Input: key states and axes fed by the host (Engine.KeyDown/KeyUp/SetAxis).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum KeyCode
+	{
+		None = 0,
+		Return = 13,
+		Escape = 27,
+		Space = 32,
+		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		UpArrow = 273,
+		DownArrow = 274,
+		RightArrow = 275,
+		LeftArrow = 276
+	}
+
+	public static class Input
+	{
+		static HashSet<KeyCode> held = new HashSet<KeyCode> ();
+		static HashSet<KeyCode> fedDown = new HashSet<KeyCode> (), fedUp = new HashSet<KeyCode> ();
+		static HashSet<KeyCode> down = new HashSet<KeyCode> (), up = new HashSet<KeyCode> ();
+		internal static Dictionary<string, float> axes = new Dictionary<string, float> ();
+
+		internal static void Press (KeyCode k)
+		{
+			if (held.Add (k)) fedDown.Add (k);
+		}
+
+		internal static void Release (KeyCode k)
+		{
+			if (held.Remove (k)) fedUp.Add (k);
+		}
+
+		// Presses and releases fed since the last frame show in this frame only.
+		internal static void BeginFrame ()
+		{
+			HashSet<KeyCode> t = down; down = fedDown; fedDown = t; fedDown.Clear ();
+			t = up; up = fedUp; fedUp = t; fedUp.Clear ();
+		}
+
+		internal static void Clear ()
+		{
+			held.Clear (); fedDown.Clear (); fedUp.Clear (); down.Clear (); up.Clear (); axes.Clear ();
+		}
+
+		public static bool GetKey (KeyCode k) { return held.Contains (k) || down.Contains (k); }
+
+		public static bool GetKeyDown (KeyCode k) { return down.Contains (k); }
+
+		public static bool GetKeyUp (KeyCode k) { return up.Contains (k); }
+
+		public static float GetAxis (string axisName)
+		{
+			float v;
+			return axes.TryGetValue (axisName, out v) ? v : 0f;
+		}
+	}
+}
