@@ -92,7 +92,13 @@ namespace DG.Tweening
 		{
 			foreach (Tween t in tweens.ToArray ()) {
 				if (t.alive && t.parent == null) {
-					t.Tick (dt);
+					// As the library's safe mode: a failing callback is logged and the other tweens go on.
+					try {
+						t.Tick (dt);
+					} catch (System.Exception e) {
+						Debug.LogWarning ("Tween callback failed: " + e.Message);
+						t.alive = false;
+					}
 				}
 			}
 			tweens.RemoveAll (t => !t.alive || t.parent != null);

@@ -149,7 +149,7 @@ namespace UnityEngine
 				if (co.done) continue;
 				if (fixedStep != co.waitFixed) continue;
 				if (co.resumeAt >= 0 && Time.timeD < co.resumeAt - 1e-6) continue;
-				if (co.www != null && !co.www.isDone) continue;
+				if (co.www != null && !co.www.WaitDone (5000)) continue;
 				if (co.waitFor != null && !co.waitFor.done) continue;
 				Advance (co);
 			}

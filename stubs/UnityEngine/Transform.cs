@@ -6,6 +6,12 @@ namespace UnityEngine
 {
 	public enum Space { World, Self }
 
+	// What the engine throws when a destroyed object is still used.
+	public class MissingReferenceException : System.Exception
+	{
+		public MissingReferenceException (string message) : base (message) { }
+	}
+
 	public class Transform : Component, IEnumerable
 	{
 		internal Vector3 localPos;
@@ -24,7 +30,11 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get { return parentT == null ? localPos : parentT.TransformPoint (localPos); }
+			get {
+				if (destroyed)
+					throw new MissingReferenceException ("The Transform of " + name + " has been destroyed");
+				return parentT == null ? localPos : parentT.TransformPoint (localPos);
+			}
 			set { localPos = parentT == null ? value : parentT.InverseTransformPoint (value); }
 		}
 

@@ -42,6 +42,9 @@ namespace UnityEngine
 
 		public bool isDone { get { return done; } }
 
+		// Blocks until the answer is in (at most ms): a loopback request fits in one frame, however fast the host steps.
+		internal bool WaitDone (int ms) { task.Wait (ms); return done; }
+
 		public string error { get { return done ? err : null; } }
 
 		public byte[] bytes { get { return done ? data : new byte[0]; } }
