@@ -68,6 +68,13 @@ namespace DG.Tweening
 					n++;
 				}
 			}
+			// Tweens the completing callbacks started go too.
+			foreach (Tween t in tweens.ToArray ()) {
+				if (t.alive && t.parent == null) {
+					t.Kill ();
+					n++;
+				}
+			}
 			tweens.RemoveAll (t => !t.alive);
 			return n;
 		}
