@@ -62,12 +62,10 @@ public static class GameSharedPref
 			PlayerPrefs.SetInt (LEVEL_IN_WORLD + world, level);
 	}
 
-	/// <summary>
-	/// World 1 is always open.
-	/// </summary>
+	// the highest open world, set by the menu's first run
 	public static int GetMaxWorld ()
 	{
-		return Mathf.Max (1, PlayerPrefs.GetInt (MAX_WORLD));
+		return PlayerPrefs.GetInt (MAX_WORLD);
 	}
 
 	public static void SetMaxWorld (int world)

@@ -123,6 +123,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void Map_swipe_moves_the_dot_and_back_returns_to_the_worlds_then_the_menu ()
 	{
+		Load (MENU);
 		Load (MAP);
 		Cmd ("drag ScrollView -400");
 		Assert.True (Host.Find ("Dot2").activeSelf);
