@@ -155,6 +155,25 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void Shop_prices_and_skus_follow_each_item_count ()
+	{
+		Load (MENU);
+		Load (SHOP);
+		ShopItem kame = Host.Find ("Kame").GetComponent<ShopItem> ();
+		ShopItem power = Host.Find ("Power").GetComponent<ShopItem> ();
+		Assert.Equal (500f, kame.GetCoin ());
+		Assert.Equal (D ("ChsIQ1FdTwQ="), kame.GetSku ());
+		Assert.Equal (400f, power.GetCoin ());
+		Assert.Equal ("400", power.txtCoin.text);
+		GameSharedPref.SetKame (3);
+		GameSharedPref.SetPower (60);
+		Assert.Equal (40000f, kame.GetCoin ());
+		Assert.Equal (D ("ChsIQ1NST1wP"), kame.GetSku ());
+		Assert.Equal (70000f, power.GetCoin ());
+		Assert.Equal (D ("ChsIQ1dXT1wP"), power.GetSku ());
+	}
+
+	[Fact]
 	public void Shop_with_too_few_coins_slides_to_the_real_money_panel ()
 	{
 		Load (MENU);
