@@ -148,7 +148,7 @@ public static class GameScenes
 		cam.transform.position = new Vector3 (0, 1, -10);
 		cam.offset = new Vector3 (0, 1, 0);
 		// Wakes what it overlaps; tagged so bullets do not take it for level geometry.
-		Make.Area ("CameraActive", cam.transform, 0, 0, 16, 10, "MainCamera").AddComponent<CameraActive> ();
+		Make.Area ("CameraActive", cam.transform, 0, 0, 16, 10, "CameraView").AddComponent<CameraActive> ();
 		Make.Obj (Make.D ("Mw4DSw0wHwgLBg=="), cam.transform);
 		Controls (Make.Obj (Make.D ("ODokcw=="), cam.transform).transform);
 		PanelHelp help = Make.Add<PanelHelp> ("PanelHelp", cam.transform);
