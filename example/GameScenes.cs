@@ -137,9 +137,7 @@ public static class GameScenes
 	{
 		Make.Sound ();
 		Make.Add<GameContext> ("GameContext");
-		GPSManager gps = Make.Add<GPSManager> ("GPSManager");
-		gps.IsActive = true;
-		gps.LeaderBoards = new List<string> { "board-level", "board-score" };
+		MenuScenes.Gps ();
 		SpawnPool pool = SpawnPool.Create (PoolUtils.POOL_KEY);
 		foreach (GameObject p in prefabs)
 			pool.AddPrefab (p.transform);
@@ -236,15 +234,6 @@ public static class GameScenes
 		foreach (GameObject go in new[] { ui.popupVictory, ui.popupDefeat, ui.popupFinishBoss, ui.blockUI, ui.uiRoot })
 			go.SetActive (false);
 
-		PopupConfirm confirm = Make.Obj ("PopupConfirm").AddComponent<PopupConfirm> ();
-		confirm.panelPopup = Make.Obj ("panelPopup", confirm.transform);
-		confirm.panelPopup.AddComponent<UIWidget> ();
-		confirm.tweenPosition = confirm.panelPopup.AddComponent<TweenPosition> ();
-		confirm.tweenPosition.from = new Vector3 (0, -800, 0);
-		confirm.tweenAlpha = confirm.panelPopup.AddComponent<TweenAlpha> ();
-		confirm.tweenAlpha.from = 0;
-		confirm.tweenPosition.enabled = false;
-		confirm.tweenAlpha.enabled = false;
-		Make.Fill (confirm);
+		MenuScenes.Popup ();
 	}
 }

@@ -46,9 +46,7 @@ public static class MenuScenes
 		Make.Sound ();
 		Popup ();
 		Make.Add<MenuManager> ("Menu");
-		GPSManager gps = Make.Add<GPSManager> ("GPSManager");
-		gps.IsActive = true;
-		gps.LeaderBoards = new List<string> { "board-level", "board-coins" };
+		Gps ();
 		Make.Add<GameContext> ("GameContext");
 		Make.Add<OpenIABEventManager> ("OpenIABEventManager");
 		AdSdk ();
@@ -179,6 +177,14 @@ public static class MenuScenes
 		update.transform.position = Vector3.one * 1500;
 		Button ("UpdateDownload", update.transform, update.OnClickDownload);
 		Button ("UpdateCancel", update.transform, () => update.OnCancel (null));
+	}
+
+	// Sign-in and leaderboards, active; the level board first, the coins board second (as PutLevel and PutHighestScore use them).
+	public static void Gps ()
+	{
+		GPSManager gps = Make.Add<GPSManager> ("GPSManager");
+		gps.IsActive = true;
+		gps.LeaderBoards = new List<string> { "board-level", "board-coins" };
 	}
 
 	// An ad banner: the texture it shows on the same object.
