@@ -45,33 +45,22 @@ namespace DG.Tweening
 		// a sequence goes too when one of its parts has that target. complete: jump to the end first.
 		public static int Kill (object target, bool complete = false)
 		{
-			int n = 0;
-			if (target == null) {
-				return 0;
-			}
-			foreach (Tween t in tweens.ToArray ()) {
-				if (t.alive && t.parent == null && t.Has (target)) {
-					t.Kill (complete);
-					n++;
-				}
-			}
-			tweens.RemoveAll (t => !t.alive);
-			return n;
+			return target == null ? 0 : KillWhere (t => t.Has (target), complete);
 		}
 
 		public static int KillAll (bool complete = false)
 		{
+			int n = KillWhere (t => true, complete);
+			// Tweens the completing callbacks started go too.
+			return n + KillWhere (t => true, false);
+		}
+
+		static int KillWhere (System.Predicate<Tween> match, bool complete)
+		{
 			int n = 0;
 			foreach (Tween t in tweens.ToArray ()) {
-				if (t.alive && t.parent == null) {
+				if (t.alive && t.parent == null && match (t)) {
 					t.Kill (complete);
-					n++;
-				}
-			}
-			// Tweens the completing callbacks started go too.
-			foreach (Tween t in tweens.ToArray ()) {
-				if (t.alive && t.parent == null) {
-					t.Kill ();
 					n++;
 				}
 			}
