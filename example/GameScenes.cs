@@ -231,7 +231,8 @@ public static class GameScenes
 		boss.lightS.SetActive (false);
 		Make.Add<PopupSettings> ("PopupSettings", root);
 		Make.Fill (ui);
-		foreach (GameObject go in new[] { ui.popupVictory, ui.popupDefeat, ui.popupFinishBoss, ui.blockUI, ui.uiRoot })
+		// The pause popup hides too, once the singleton that UIMainManager calls has found it active.
+		foreach (GameObject go in new[] { ui.popupVictory, ui.popupDefeat, ui.popupFinishBoss, SingletonGame<PopupSettings>.Instance.gameObject, ui.blockUI, ui.uiRoot })
 			go.SetActive (false);
 
 		MenuScenes.Popup ();

@@ -1,5 +1,6 @@
 // The host's scenes around the game: loading, menu, map, shop, end screen and more games, each built from the Make helpers.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using Rooster;
 using UnityEngine;
@@ -12,6 +13,23 @@ public class HostButton : MonoBehaviour
 	void OnClick ()
 	{
 		onClick ();
+	}
+}
+
+// The splash animation's part: its events call the loading screen's handlers in turn, the last one going to the menu.
+public class HostSplash : MonoBehaviour
+{
+	IEnumerator Start ()
+	{
+		LoadingManager lm = GetComponent<LoadingManager> ();
+		yield return new WaitForSeconds (0.5f);
+		lm.ShowLight ();
+		yield return new WaitForSeconds (1f);
+		lm.ShowFull ();
+		yield return new WaitForSeconds (1f);
+		lm.HideLight ();
+		yield return new WaitForSeconds (0.5f);
+		lm.GotoMenu ();
 	}
 }
 
@@ -39,6 +57,7 @@ public static class MenuScenes
 		LoadingManager lm = Make.Add<LoadingManager> ("Loading");
 		lm.light.SetActive (false);
 		lm.full.SetActive (false);
+		lm.gameObject.AddComponent<HostSplash> ();
 	}
 
 	static void Menu ()

@@ -143,6 +143,8 @@ public static class Host
 			sb.Append (" sprite=" + t.GetComponent<UISprite> ().spriteName);
 		if (t.GetComponent<tk2dSprite> () != null)
 			sb.Append (" sprite=" + t.GetComponent<tk2dSprite> ().CurrentSpriteName);
+		if (t.GetComponent<tk2dClippedSprite> () != null)
+			sb.Append (string.Format (CultureInfo.InvariantCulture, " shown={0:0.##}", t.GetComponent<tk2dClippedSprite> ().ClipRect.width));
 		sb.Append ('\n');
 		for (int i = 0; i < t.childCount; i++)
 			if (t.GetChild (i).gameObject.activeSelf)

@@ -1,4 +1,5 @@
-// A walking boss: goes for the player, jumps over kame shots, is hurt by the player and ends the level at zero HP.
+// A walking boss: goes for the player and strikes it within reach, jumps over kame shots, is hurt by the player and ends the level at zero HP.
+using System.Collections;
 using UnityEngine;
 using DG.Tweening;
 using Rooster;
@@ -10,13 +11,21 @@ public class BossAI : EnemyBase
 	public string hitAnimation;
 	[SpineAnimation]
 	public string deathAnimation;
+	[SpineAnimation]
+	public string fireAnimation;
 
 	public int numberStar;
+	/// <summary>
+	/// A blow every attackRate seconds while the player is within attackReach on x.
+	/// </summary>
+	public float attackRate = 1f;
+	public float attackReach = 1f;
 
 	private float maxHP;
 	private bool isHurt;
 	private bool isDie;
 	private Transform target;
+	private float nextAttack;
 
 	void Start ()
 	{
@@ -34,6 +43,24 @@ public class BossAI : EnemyBase
 			enm2D.MoveRight ();
 		else
 			enm2D.MoveLeft ();
+		if (Mathf.Abs (target.position.x - enemyTrans.position.x) <= attackReach && Time.time >= nextAttack)
+			StartCoroutine (Attack ());
+	}
+
+	/// <summary>
+	/// Until the next physics step the boss's own collider is fighting-tagged, which hurts the player
+	/// (Songoku.OnTriggerEnter2D); turning it off and on lets a player already touching it meet it anew.
+	/// </summary>
+	IEnumerator Attack ()
+	{
+		nextAttack = Time.time + attackRate;
+		SetAnimationState (1, fireAnimation, false);
+		string bodyTag = tag;
+		tag = Tags.BULLET_FIGHTING;
+		collider2D.enabled = false;
+		collider2D.enabled = true;
+		yield return new WaitForFixedUpdate ();
+		tag = bodyTag;
 	}
 
 	/// <summary>

@@ -21,9 +21,10 @@ public class CameraActive : MonoBase
 				col.GetComponent<TrapBase> ().Active ();
 			}
 		} else if (col.CompareTag (Tags.ENEMY)) {
-			// Enemies must carry both Player and EnemyAI, or this throws.
+			// Enemies must carry Player; one without EnemyAI (a boss) is passed over.
 			col.GetComponent<Player> ().Active ();
-			col.GetComponent<EnemyAI> ().Active ();
+			if (col.GetComponent<EnemyAI> () != null)
+				col.GetComponent<EnemyAI> ().Active ();
 		}
 	}
 
@@ -45,7 +46,8 @@ public class CameraActive : MonoBase
 			}
 		} else if (col.CompareTag (Tags.ENEMY)) {
 			col.GetComponent<Player> ().Deactive ();
-			col.GetComponent<EnemyAI> ().Deactive ();
+			if (col.GetComponent<EnemyAI> () != null)
+				col.GetComponent<EnemyAI> ().Deactive ();
 		}
 	}
 }

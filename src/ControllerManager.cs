@@ -151,13 +151,13 @@ public class ControllerManager : Rooster.SingletonGame<ControllerManager> {
 	private void OnClickSkipTutorial(tk2dButton source)
 	{
 		Rooster.SoundManager.Instance.PlaySound(EncryptManager.decode("ARoZWg4KKQYCHRYZ"));
-		// Hiding the button and destroying the tutorial wait about one frame after the click
-		// sound.
+		// Placing the button by UpdateBeam's rule and destroying the tutorial wait about one frame
+		// after the click sound.
 		DOTween.Sequence()
 		.AppendInterval(0.016f)
 		.AppendCallback(() => 
 		{
-			buttonFire.transform.localPosition = posFire * 10f;
+			buttonFire.transform.localPosition = totalKame > 0 ? posFire : posFire * 10f;
 			Destroy(tutorial);
 		});
 	}

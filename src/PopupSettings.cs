@@ -33,6 +33,8 @@ public class PopupSettings : SingletonGame<PopupSettings>
 	{
 		SoundManager.Instance.PlaySound (EncryptManager.decode ("ARoZWg4KKQYCHRYZ"));
 		SoundManager.Instance.ChangeButtonMusicNGUI (buttonMusic, EncryptManager.decode ("Ljo+ZyI7OSs="), EncryptManager.decode ("Ljo+ZyI7OSMo"));
+		// As the menu does, music turned back on is heard at once: the level's own track, boss or stage.
+		SoundManager.Instance.PlayMusic (EncryptManager.decode (LevelManager.Instance.levelBoss ? "IQAeXT4m" : "MBsMSQQ7NA=="));
 	}
 
 	public void OnClickHome ()

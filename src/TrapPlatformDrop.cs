@@ -31,10 +31,11 @@ public class TrapPlatformDrop : TrapBase
 				rigid2D.isKinematic = false;
 				collider2D.enabled = false;
 				rigid2D.gravityScale = 1;
-				// After 4 seconds the platform is made kinematic again, its collider is turned
-				// back on and it returns to its Start position.
+				// After 4 seconds the platform is made kinematic again and stopped, its collider is
+				// turned back on and it returns to its Start position.
 				DOTween.Sequence ().AppendInterval (4).AppendCallback (delegate() {
 					rigid2D.isKinematic = true;
+					rigid2D.velocity = Vector2.zero;
 					collider2D.enabled = true;
 					rigid2D.gravityScale = 0;
 					itemTrans.position = _currentPos;

@@ -26,6 +26,7 @@ public class BossTests : GameTest
 			bar.Add (BossHP.Instance.bar.ClipRect.width);
 		}
 		Assert.Equal (new[] { 0.5f, 0f }, bar);
+		Assert.Contains (" shown=0\n", Host.Show ());
 
 		UIMainManager ui = UIMainManager.Instance;
 		PopupFinishBoss popup = ui.popupFinishBoss.GetComponent<PopupFinishBoss> ();
@@ -64,7 +65,7 @@ public class BossTests : GameTest
 	}
 
 	[Fact]
-	public void Picollo_follows_the_detected_player_jumps_a_kame_and_takes_one_hit_per_half_second ()
+	public void Picollo_follows_the_detected_player_jumps_a_kame_strikes_within_reach_and_takes_one_hit_per_half_second ()
 	{
 		StartLevel (2, 7);
 		BossPicollo boss = LevelManager.Instance.BossPicollo;
@@ -89,11 +90,16 @@ public class BossTests : GameTest
 		Assert.True (top > 1);
 		Assert.Equal (80, boss.HP);
 
+		int lives = ControllerManager.Instance.totalLife;
+		goku.position = boss.transform.position + Vector3.left * 0.5f;
+		Wait (1.5f);
+		Assert.True (ControllerManager.Instance.totalLife < lives);
 		boss.Hurt ();
 		boss.Hurt ();
 		Assert.Equal (40, boss.HP);
 		Wait (0.52f);
 		boss.Hurt ();
 		Assert.Equal (0, boss.HP);
+		Assert.DoesNotContain ("Exception", Out);
 	}
 }

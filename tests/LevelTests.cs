@@ -66,13 +66,15 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void Buttons_move_jump_fight_and_fire ()
+	public void Buttons_and_arrow_keys_move_jump_fight_and_fire ()
 	{
 		StartLevel (1, 1);
 		Cmd ("press buttonSkip", "wait 0.1", "press buttonRight", "wait 0.5", "release buttonRight");
 		float x = Hero.transform.position.x;
 		Wait (0.3f);
 		Assert.True (x > 2 && Hero.transform.position.x - x < 0.2f);
+		Cmd ("key LeftArrow", "wait 0.5", "keyup LeftArrow");
+		Assert.True (Hero.transform.position.x < x - 2);
 
 		Cmd ("press buttonJump", "wait 0.3");
 		Assert.True (Hero.transform.position.y > 1.5f);
@@ -108,10 +110,11 @@ public class LevelTests : GameTest
 		Assert.True (Hero.isDie);
 		Wait (1.1f);
 		Assert.True (UI.popupDefeat.activeSelf);
+		Assert.Null (Get<PopupSettings> ());
 	}
 
 	[Fact]
-	public void Coin_life_and_beam_pickups_count_and_show ()
+	public void Coin_life_and_beam_pickups_count_and_show_and_skip_keeps_fire_with_a_beam ()
 	{
 		StartLevel (1, 1);
 		Put (3, 0);
@@ -128,6 +131,8 @@ public class LevelTests : GameTest
 		Put (48, 0);
 		Wait (0.1f);
 		Assert.Equal ("1", CM.bean.text);
+		Assert.True (OnScreen (CM.buttonFire));
+		Cmd ("press buttonSkip", "wait 0.1");
 		Assert.True (OnScreen (CM.buttonFire));
 	}
 
@@ -275,7 +280,7 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void Pause_stops_time_resume_goes_on_and_home_loads_the_menu ()
+	public void Pause_stops_time_music_comes_back_on_resume_goes_on_and_home_loads_the_menu ()
 	{
 		StartLevel (1, 1);
 		Cmd ("press buttonPause");
@@ -283,6 +288,8 @@ public class LevelTests : GameTest
 		Wait (0.1f);
 		Assert.NotNull (Get<PopupSettings> ());
 		Assert.Equal (0, Time.timeScale);
+		Cmd ("call PopupSettings.OnClickMusic", "call PopupSettings.OnClickMusic");
+		Assert.True (Rooster.SoundManager.Instance.transform.Find (D ("MBsMSQQ7NA==")).GetComponent<AudioSource> ().isPlaying);
 		Cmd ("call PopupSettings.OnClickResume");
 		Assert.Equal (1, Time.timeScale);
 		Assert.False (UI.uiRoot.activeSelf);

@@ -17,12 +17,21 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Loading_skip_reaches_the_menu ()
+	public void Loading_skip_or_the_splash_reaches_the_menu ()
 	{
 		Load (Host.LOADING);
 		Cmd ("call LoadingManager.OnClickSkip", "wait 0.1");
 		Assert.Equal (MENU, Engine.ActiveScene);
 		Assert.NotNull (Get<MenuManager> ());
+
+		Load (Host.LOADING);
+		Wait (2);
+		LoadingManager loading = Get<LoadingManager> ();
+		Assert.True (loading.light.activeSelf && loading.full.activeSelf);
+		Wait (1.2f);
+		Assert.False (loading.light.activeSelf);
+		Wait (0.5f);
+		Assert.Equal (MENU, Engine.ActiveScene);
 	}
 
 	[Fact]
@@ -82,6 +91,7 @@ public class MenuTests : GameTest
 		Load (MENU);
 		Cmd ("call MenuManager.OnClickRemoveAds");
 		Assert.False (GameSharedPref.IsRemoveAds ());
+		Assert.ThrowsAny<System.Exception> (() => Cmd ("call InAppManager.PayNext"));
 		InAppManager.Instance.PayNext ();
 		Cmd ("call MenuManager.OnClickRemoveAds");
 		Assert.True (GameSharedPref.IsRemoveAds ());
@@ -121,14 +131,17 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Map_swipe_moves_the_dot_and_back_returns_to_the_worlds_then_the_menu ()
+	public void Map_swipe_settles_on_the_nearest_world_moves_the_dot_and_back_returns_to_the_worlds_then_the_menu ()
 	{
 		Load (MENU);
 		Load (MAP);
-		Cmd ("drag ScrollView -400");
+		Cmd ("drag ScrollView -250");
 		Assert.True (Host.Find ("Dot2").activeSelf);
 		Assert.DoesNotContain (Engine.SceneObjects, g => g.name == "Dot1" && g.activeSelf);
-		Cmd ("drag ScrollView 400", "click World1", "wait 1", "call MapManager.OnClickBack", "wait 1");
+		Assert.Equal (-400, Host.Find ("ScrollView").transform.localPosition.x);
+		Cmd ("drag ScrollView -5000");
+		Assert.True (Host.Find ("Dot7").activeSelf);
+		Cmd ("drag ScrollView 3000", "click World1", "wait 1", "call MapManager.OnClickBack", "wait 1");
 		Assert.Equal (0, Get<MapManager> ().worldId);
 		Cmd ("call MapManager.OnClickBack");
 		Assert.Equal (MENU, Engine.ActiveScene);

@@ -69,7 +69,7 @@ public class RulesTests : GameTest
 	}
 
 	[Fact]
-	public void Prefs_keep_the_best_coins_the_open_levels_and_open_worlds_from_boss_rewards ()
+	public void Prefs_keep_the_best_coins_the_open_levels_and_open_worlds_from_boss_rewards_through_a_save_and_reload ()
 	{
 		Assert.Equal (1, GameSharedPref.GetLevelInWorld (3));
 		GameSharedPref.SetMaxCoinLevel (1, 2, 30);
@@ -84,6 +84,14 @@ public class RulesTests : GameTest
 		GameSharedPref.SetRecieveKillBoss (2);
 		GameSharedPref.SetNewWorld ();
 		Assert.Equal (3, GameSharedPref.GetMaxWorld ());
+
+		PlayerPrefs.SetInt ("Cat", 7);
+		string file = System.IO.Path.GetTempFileName ();
+		Engine.SavePrefs (file);
+		PlayerPrefs.DeleteAll ();
+		Engine.LoadPrefs (file);
+		System.IO.File.Delete (file);
+		Assert.Equal (new[] { 7, 30, 3 }, new[] { PlayerPrefs.GetInt ("Cat"), GameSharedPref.GetMaxCoinLevel (1, 2), GameSharedPref.GetMaxWorld () });
 	}
 
 	[Fact]

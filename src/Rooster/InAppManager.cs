@@ -32,10 +32,10 @@ namespace Rooster
 		}
 
 		/// <summary>
-		/// For tests only: the next purchase answers paid. Nothing in the game, the host or the
-		/// settings calls it.
+		/// For tests only: the next purchase answers paid. Internal, seen by the test assembly alone,
+		/// so the host's call (public handlers only) cannot reach it.
 		/// </summary>
-		public void PayNext ()
+		internal void PayNext ()
 		{
 			payNext = true;
 			Debug.Log (EncryptManager.decode ("OA0EQg0NGAIzVAEaAA4NCRkHUxkWXAkdDxQJRQscWRMOBEo="));

@@ -30,17 +30,24 @@ public class UIScrollView : MonoBehaviour
 		set { mPanel = value; }
 	}
 
-	// Host call: a whole drag by dx on x; the content moves with the finger, the clip the other way.
+	// Host call: a whole drag by dx on x; the content moves with the finger, the clip the other way. As the kit's
+	// scroll view keeps within its content and snaps, it settles with the child nearest the centre centred.
 	public void Drag (float dx)
 	{
 		if (onDragStarted != null)
 			onDragStarted ();
 		Vector3 pos = transform.localPosition;
-		pos.x += dx;
-		transform.localPosition = pos;
+		float x = pos.x + dx, settle = x;
+		for (int i = 0; i < transform.childCount; i++) {
+			float centred = -transform.GetChild (i).localPosition.x;
+			if (i == 0 || Mathf.Abs (centred - x) < Mathf.Abs (settle - x))
+				settle = centred;
+		}
 		Vector2 offset = panel.clipOffset;
-		offset.x -= dx;
+		offset.x -= settle - pos.x;
 		panel.clipOffset = offset;
+		pos.x = settle;
+		transform.localPosition = pos;
 		if (onStoppedMoving != null)
 			onStoppedMoving ();
 	}

@@ -132,8 +132,6 @@ namespace UnityEngine
 
 		public static void KeyUp (KeyCode k) { Input.Release (k); }
 
-		public static void SetAxis (string axis, float value) { Input.axes[axis] = value; }
-
 		public static void LoadPrefs (string path) { PlayerPrefs.Load (path); }
 
 		public static void SavePrefs (string path) { PlayerPrefs.SaveTo (path); }

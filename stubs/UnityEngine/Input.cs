@@ -1,4 +1,4 @@
-// Stand-in for the engine's Input: key states and axes fed by the host (Engine.KeyDown/KeyUp/SetAxis).
+// Stand-in for the engine's Input: key states fed by the host (Engine.KeyDown/KeyUp), the arrow keys' axis.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -21,7 +21,6 @@ namespace UnityEngine
 		static HashSet<KeyCode> held = new HashSet<KeyCode> ();
 		static HashSet<KeyCode> fedDown = new HashSet<KeyCode> (), fedUp = new HashSet<KeyCode> ();
 		static HashSet<KeyCode> down = new HashSet<KeyCode> (), up = new HashSet<KeyCode> ();
-		internal static Dictionary<string, float> axes = new Dictionary<string, float> ();
 
 		internal static void Press (KeyCode k)
 		{
@@ -42,7 +41,7 @@ namespace UnityEngine
 
 		internal static void Clear ()
 		{
-			held.Clear (); fedDown.Clear (); fedUp.Clear (); down.Clear (); up.Clear (); axes.Clear ();
+			held.Clear (); fedDown.Clear (); fedUp.Clear (); down.Clear (); up.Clear ();
 		}
 
 		public static bool GetKey (KeyCode k) { return held.Contains (k) || down.Contains (k); }
@@ -51,10 +50,12 @@ namespace UnityEngine
 
 		public static bool GetKeyUp (KeyCode k) { return up.Contains (k); }
 
+		// As the engine's default input settings: "Horizontal" follows the held Left/Right arrows, other axes rest at 0.
 		public static float GetAxis (string axisName)
 		{
-			float v;
-			return axes.TryGetValue (axisName, out v) ? v : 0f;
+			if (axisName != "Horizontal")
+				return 0f;
+			return (GetKey (KeyCode.RightArrow) ? 1f : 0f) - (GetKey (KeyCode.LeftArrow) ? 1f : 0f);
 		}
 	}
 }
