@@ -1,4 +1,4 @@
-// The host's level prefabs: one plain layout for every normal level, a boss arena for each world's boss level, the boss HP bar.
+// The host's level prefabs: two layouts for the normal levels (odd and even), a boss arena for each world's boss level, the boss HP bar.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -10,14 +10,15 @@ public static class Levels
 {
 	public const int WORLDS = 7, LEVELS = 7, BOSS_WORLDS = 5;
 
-	// Registers the layout under every normal level's name, each world's arena under its seventh level, and the boss HP bar.
+	// Registers the first layout under the odd normal levels' names and the second under the even ones, each world's arena
+	// under its seventh level, and the boss HP bar.
 	public static void Register ()
 	{
-		GameObject normal = Make.Asset (Normal ());
+		GameObject normal = Make.Asset (Normal ()), second = Make.Asset (Second ());
 		for (int w = 1; w <= WORLDS; w++)
 			for (int l = 1; l <= LEVELS; l++)
 				if (l < LEVELS || w > BOSS_WORLDS)
-					Engine.RegisterResource (Make.D ("LwobSw0=") + w + "-" + l, normal);
+					Engine.RegisterResource (Make.D ("LwobSw0=") + w + "-" + l, l % 2 == 0 ? second : normal);
 		for (int w = 1; w <= BOSS_WORLDS; w++)
 			Engine.RegisterResource (Make.D ("LwobSw0=") + w + "-" + LEVELS, Make.Asset (Arena (w)));
 		Engine.RegisterResource (Make.D ("Kx8vQRIX"), Make.Asset (Make.Add<BossHP> (Make.D ("Kx8vQRIX")).gameObject));
@@ -49,9 +50,41 @@ public static class Levels
 	// A trap piece: trigger box tagged as a trap on the trap layer.
 	static T Trap<T> (string name, Transform p, float x, float y, float w, float h) where T : TrapBase
 	{
-		GameObject go = Make.Area (name, p, x, y, w, h, Tags.TRAP);
+		return Make.Fill (Sharp (Make.Obj (name, p, x, y), w, h).AddComponent<T> ());
+	}
+
+	// Makes go hurt the hero on contact: a trigger box of that size, tagged as a trap, on the trap layer.
+	static GameObject Sharp (GameObject go, float w, float h)
+	{
+		go.tag = Tags.TRAP;
 		go.layer = Layers.TRAP;
-		return Make.Fill (go.AddComponent<T> ());
+		Make.Box (go, w, h, true);
+		return go;
+	}
+
+	// A platform trap: a solid kinematic body (its top at y + 0.25) and a sensor on top that tells it the hero stands there.
+	static T Platform<T> (string name, Transform p, float x, float y, float w) where T : TrapBase
+	{
+		GameObject go = Make.Solid (name, p, x, y, w, 0.5f, Layers.GROUND);
+		go.AddComponent<Rigidbody2D> ().isKinematic = true;
+		go.GetComponent<Rigidbody2D> ().gravityScale = 0;
+		Make.Box (Make.Obj ("sensor", go.transform, 0, 0.35f), w, 0.3f, true);
+		return go.AddComponent<T> ();
+	}
+
+	// A tree gun (no body of its own) firing from a tip under it in the given way (three ways 30 degrees apart when it fans).
+	static void TreeGun (Transform p, float x, float y, AttackType type)
+	{
+		TrapTreeGun tree = Make.Obj ("treeGun", p, x, y).AddComponent<TrapTreeGun> ();
+		tree.gameObject.AddComponent<tk2dSpriteAnimator> ();
+		tree.bullet = GameScenes.TreeBullet;
+		tree.gunTip = Point ("gunTip", tree.transform, 0, -0.5f);
+		tree.prefixAnim = "tree";
+		tree.timeAttack = 1.5f;
+		tree.speedBullet = 4;
+		tree.attackType = type;
+		tree.numberDirectionBullet = 3;
+		tree.angle = 30;
 	}
 
 	static Transform Point (string name, Transform p, float x, float y)
@@ -85,24 +118,16 @@ public static class Levels
 		return ai;
 	}
 
-	// ---- the normal level ----
+	// ---- the first normal level (odd levels) ----
 
 	// Left to right: start, coins, item box, jump pad, walking enemy between walls, shooter, pit with a reborn point,
 	// relife flag, life, beam, two-stage enemy, trap group (saw, spikes, tree gun, drop platform over a pit without one),
 	// falling stones, coins and the goal. The floor's top is y 0.
 	static GameObject Normal ()
 	{
-		Transform lv = Make.Obj ("Level").transform;
-		LevelManager lm = lv.gameObject.AddComponent<LevelManager> ();
-		lm.time = 120;
-		lm.LimitBeam = 0;
-		Make.Obj ("BeginPoint", lv, 0, 0).AddComponent<BeginPoint> ();
-		foreach (Vector2 seg in new[] { new Vector2 (-10, 40), new Vector2 (43, 75), new Vector2 (78, 100) })
-			Floor (lv, seg.x, seg.y);
-		// Walls (x, height): the level's ends, and low walls the walking enemies turn at.
-		foreach (Vector2 w in new[] { new Vector2 (-10.5f, 10), new Vector2 (16, 0.5f), new Vector2 (24, 0.5f), new Vector2 (49, 0.5f),
-			new Vector2 (55, 0.5f), new Vector2 (100.5f, 10) })
-			Wall (lv, w.x, w.y);
+		// Walls (x, height): low walls the walking enemies turn at.
+		Transform lv = Frame (new[] { new Vector2 (-10, 40), new Vector2 (43, 75), new Vector2 (78, 100) }, new[] { new Vector2 (16, 0.5f),
+			new Vector2 (24, 0.5f), new Vector2 (49, 0.5f), new Vector2 (55, 0.5f) });
 		foreach (Vector2 c in new[] { new Vector2 (3, 0.5f), new Vector2 (4, 0.5f), new Vector2 (5, 0.5f), new Vector2 (12, 5.5f),
 			new Vector2 (88, 0.5f), new Vector2 (89, 0.5f), new Vector2 (90, 0.5f) })
 			Item<Coin> ("coin", lv, c.x, c.y);
@@ -142,29 +167,115 @@ public static class Levels
 		saw.speed = 1.5f;
 		saw.rotateSpeed = 1;
 		Trap<TrapSpikes> ("spikes", g, -5, -2.75f, 1, 0.5f);
-		TrapTreeGun tree = Make.Obj ("treeGun", g, -2, 2).AddComponent<TrapTreeGun> ();
-		tree.gameObject.AddComponent<tk2dSpriteAnimator> ();
-		tree.bullet = GameScenes.TreeBullet;
-		tree.gunTip = Point ("gunTip", tree.transform, 0, -0.5f);
-		tree.prefixAnim = "tree";
-		tree.timeAttack = 1.5f;
-		tree.speedBullet = 4;
-		// Drop platform over pit 2 (x 75..78): a solid kinematic body and a sensor on top that starts its drop.
-		GameObject drop = Make.Solid ("platformDrop", g, 4.5f, -3.25f, 3, 0.5f, Layers.GROUND);
-		drop.AddComponent<Rigidbody2D> ().isKinematic = true;
-		drop.GetComponent<Rigidbody2D> ().gravityScale = 0;
-		drop.AddComponent<TrapPlatformDrop> ();
-		Make.Box (Make.Obj ("sensor", drop.transform, 0, 0.35f), 3, 0.3f, true);
+		TreeGun (g, -2, 2, AttackType.Normal);
+		// Drop platform over pit 2 (x 75..78): it drops once the hero stands on it.
+		Platform<TrapPlatformDrop> ("platformDrop", g, 4.5f, -3.25f, 3);
 
 		TrapStoneCircle stones = Make.Obj ("stones", lv, 84, 8).AddComponent<TrapStoneCircle> ();
 		stones.timeSpawn = 3;
 		stones.speed = 0.5f;
+		return lv.gameObject;
+	}
 
+	// A normal level's frame: the level manager, the start at x 0, the floors (x0, x1), the level's end walls and the
+	// given ones (x, height), the goal at x 95, and the bottom area that kills.
+	static Transform Frame (Vector2[] floors, Vector2[] walls)
+	{
+		Transform lv = Make.Obj ("Level").transform;
+		LevelManager lm = lv.gameObject.AddComponent<LevelManager> ();
+		lm.time = 120;
+		lm.LimitBeam = 0;
+		Make.Obj ("BeginPoint", lv, 0, 0).AddComponent<BeginPoint> ();
+		foreach (Vector2 seg in floors)
+			Floor (lv, seg.x, seg.y);
+		Wall (lv, -10.5f, 10);
+		Wall (lv, 100.5f, 10);
+		foreach (Vector2 w in walls)
+			Wall (lv, w.x, w.y);
 		GameObject goal = Make.Area ("goal", lv, 95, 1.5f, 1, 3, Tags.CHECK_POINT);
 		goal.AddComponent<CheckPoint> ().path = Make.Obj ("flag", goal.transform).AddComponent<HOPath> ();
 		goal.GetComponent<CheckPoint> ().path.Points = new[] { new Vector3 (0, 2, 0) };
-
 		Make.Area ("bottom", lv, 45, -8, 130, 1, Tags.AREA_DEATH).AddComponent<AreaDeath> ();
+		return lv;
+	}
+
+	// ---- the second normal level (even levels) ----
+
+	// Left to right: a hedgehog against a low wall, a rotor, a swinging saw, a spider that moves by itself and one that
+	// waits for the hero, a block and a saw that drop once the hero passes under them, a rock on a turning arm, a tree
+	// monster, a sinking platform over a pit, a beam, a trap that falls when shot and three shooters (cannon, follow, stone;
+	// the last one told by a detector ahead of it). The five tree guns, one of each attack, hang over the first half.
+	static GameObject Second ()
+	{
+		Transform lv = Frame (new[] { new Vector2 (-10, 61), new Vector2 (67, 100) }, new[] { new Vector2 (9, 0.5f) });
+		// Attacking, the hedgehog grows and hurts; the wall behind it stops a hero who does not jump.
+		TrapHedgehog hedgehog = Trap<TrapHedgehog> ("hedgehog", lv, 8, 0.5f, 1, 1);
+		hedgehog.gameObject.AddComponent<tk2dSpriteAnimator> ();
+		hedgehog.prefixAnim = "hedgehog";
+		hedgehog.timeAttack = 1;
+		hedgehog.scale = true;
+		// Turning blades above a walking hero's head: a rotor, a saw swinging over and back, a rock on an arm.
+		TrapRotation rotor = Trap<TrapRotation> ("rotor", lv, 14, 3.5f, 0.4f, 0.4f);
+		rotor.rotateSpeed = 0.5f;
+		Sharp (Make.Obj ("blade", rotor.rotate.transform, 0, 1.6f), 0.6f, 0.6f);
+		TrapSawRotation swing = Trap<TrapSawRotation> ("swing", lv, 20, 4.5f, 0.4f, 0.4f);
+		swing.timeDelay = 1;
+		swing.timeRotation = 1;
+		Sharp (Make.Obj ("swingSaw", swing.transform, 0, -2.5f), 0.8f, 0.8f);
+		TrapDaLucNang arm = Trap<TrapDaLucNang> ("arm", lv, 50, 4, 0.4f, 0.4f);
+		arm.speed = 1;
+		Sharp (Make.Obj ("rock", arm.transform, 0, -2.2f), 0.8f, 0.8f);
+		// The line down to the floor (a little back) along which the detecting traps look for the hero.
+		Vector3 line = new Vector3 (-1.5f, -5.9f, 0);
+		// Spiders: each lets itself down on its rope to the floor and back, one at once, one when the hero crosses its line.
+		foreach (SpiderType type in new[] { SpiderType.AutoMove, SpiderType.DetectMove }) {
+			TrapSpider spider = Trap<TrapSpider> ("spider" + type, lv, type == SpiderType.AutoMove ? 26 : 32, 5, 0.4f, 0.4f);
+			spider.type = type;
+			spider.speed = 1;
+			spider.timeDelay = 1;
+			spider.scaleRope = 4;
+			spider.spider.localPosition = spider.begin.localPosition = Vector3.down;
+			Sharp (spider.spider.gameObject, 0.6f, 0.6f);
+			spider.end.localPosition = line;
+			spider.layerMask = 1 << Layers.PLAYER;
+		}
+		// A block and a saw that fall once the hero crosses the line under them; the saw spins as it falls.
+		TrapLineCast block = Trap<TrapLineCast> ("block", lv, 38, 5, 1, 1);
+		block.type = TrapLineCastType.Drop;
+		block.gameObject.AddComponent<Rigidbody2D> ().gravityScale = 0;
+		block.pointEnd.localPosition = line;
+		block.layerMask = 1 << Layers.PLAYER;
+		TrapSawDrop sawDrop = Trap<TrapSawDrop> ("sawDrop", lv, 44, 5, 0.8f, 0.8f);
+		sawDrop.drop = sawDrop.usePhysic = true;
+		sawDrop.gameObject.AddComponent<Rigidbody2D> ().gravityScale = 0;
+		sawDrop.pointEnd.localPosition = line;
+		sawDrop.layerMask = 1 << Layers.PLAYER;
+		// The tree monster bites (hurts) in the first half of each attack.
+		TrapTreeMonster monster = Trap<TrapTreeMonster> ("treeMonster", lv, 56, 0.75f, 1, 1.5f);
+		monster.gameObject.AddComponent<tk2dSpriteAnimator> ();
+		monster.prefixAnim = "monster";
+		monster.timeAttack = 2;
+		// Pit (x 61..67) with a platform in it that sinks while the hero stands on it.
+		Platform<TrapPlatform> ("platformSink", lv, 64, -0.25f, 2);
+
+		// The tree guns, woken by the camera over their group.
+		GameObject group = Make.Area ("trees", lv, 30, 4, 34, 8, Make.D ("Nx0MXiYWGRAe"));
+		group.AddComponent<TrapGroup> ();
+		foreach (AttackType type in Enum.GetValues (typeof(AttackType)))
+			TreeGun (group.transform, -12 + 6 * (int)type, 2.5f, type);
+
+		// A beam, then a trap in the way that only a kame brings down.
+		Item<Beam> ("beam", lv, 69, 1);
+		Sharp (Make.Obj ("toEnemy", lv, 74, 1.5f), 1, 3).AddComponent<TrapToEnemy> ().farFall = 8;
+		// Shooters at x 84, 88 and 92.
+		foreach (EnemyShootType shot in new[] { EnemyShootType.ShootCannon, EnemyShootType.ShootFollow, EnemyShootType.Stone })
+			Enemy ("shooter" + shot, lv, 80 + 4 * (int)shot, EnemyAIType.Slient_Detected, 40).shootType = shot;
+		// The stone thrower's own tracker is off: a detector ahead of it tells its EnemyAI.
+		EnemyAI stone = lv.Find ("shooterStone").GetComponent<EnemyAI> ();
+		stone.GetComponent<TargetTracker> ().enabled = false;
+		GameObject detector = Make.Obj ("detector", stone.transform, -3, 0);
+		detector.AddComponent<TargetTracker> ().range = 3;
+		detector.AddComponent<EnemyAttackAI> ().enemyAI = stone;
 		return lv.gameObject;
 	}
 

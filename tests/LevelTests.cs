@@ -210,6 +210,47 @@ public class LevelTests : GameTest
 		Put (67, 0);
 		Wait (0.1f);
 		Assert.Equal (1, CM.totalLife);
+
+		// The second layout (even levels): the blades, the rock and the first spider turn or climb from the start, the hedgehog
+		// and the tree monster bite, the tree guns fire one volley (1 + 1 + 3 + 8 + 1 bullets: normal, physic, three ways, all
+		// round, up), the drop traps and the second spider come down once the hero crosses their line, the platform sinks
+		// under him, a kame brings the trap in the way down, and each shooter fires (the stone thrower told by its detector).
+		StartLevel (1, 2);
+		// Six lives, so that the bites and stray bullets leave the hero standing.
+		GameSharedPref.SetLife (4);
+		CM.UpdateLife (4, null);
+		TrapSpider[] spiders = Object.FindObjectsOfType<TrapSpider> ();
+		Transform[] turning = { Obj ("blade").transform, Obj ("swingSaw").transform, Obj ("rock").transform, spiders[0].spider };
+		Transform[] falling = { spiders[1].spider, Obj ("block").transform, Obj ("sawDrop").transform, Obj ("platformSink").transform,
+			Obj ("toEnemy").transform };
+		Vector3[] at = turning.Select (t => t.position).ToArray ();
+		float[] ys = falling.Select (t => t.position.y).ToArray ();
+		// At the hedgehog, where the camera wakes the tree guns.
+		Put (8, 0);
+		Wait (1.8f);
+		Assert.Equal (14, Object.FindObjectsOfType<BulletTreeGun> ().Length);
+		Wait (0.4f);
+		for (int i = 0; i < at.Length; i++)
+			Assert.NotEqual (at[i], turning[i].position);
+		int lives = CM.totalLife;
+		Assert.True (lives < 6);
+		Put (56, 0);
+		Wait (2);
+		Assert.True (CM.totalLife < lives);
+		// Under the lines of the second spider, the block and the saw, on the platform, then at the beam to fire.
+		foreach (float x in new[] { 31f, 37, 43, 64, 69 }) {
+			Put (x, 0.1f);
+			Wait (0.2f);
+		}
+		Cmd ("press buttonFire", "release buttonFire");
+		Put (87, 0);
+		Wait (0.1f);
+		BulletEnemy[] shots = Object.FindObjectsOfType<BulletEnemy> ();
+		foreach (float x in new[] { 84f, 88, 92 })
+			Assert.Contains (shots, b => Mathf.Abs (b.transform.position.x - x) < 1);
+		Wait (1);
+		for (int i = 0; i < ys.Length; i++)
+			Assert.True (falling[i].position.y < ys[i] - 0.5f, falling[i].name);
 	}
 
 	[Fact]

@@ -179,7 +179,10 @@ namespace UnityEngine
 								if (!(a.minX < b.maxX - 1e-4f && b.minX < a.maxX - 1e-4f)) continue;
 								gap = d > 0 ? b.minY - a.maxY : a.minY - b.maxY;
 							}
-							if (gap < -1e-3f || gap > allowed || SameBody (cols[i], cols[j])) continue;
+							// A shallow overlap (the corners of a spinning box dipping into what it rests on) still touches;
+							// a collider the box is already well inside does not stop it.
+							float size = axis == 0 ? Math.Min (a.maxX - a.minX, b.maxX - b.minX) : Math.Min (a.maxY - a.minY, b.maxY - b.minY);
+							if (gap < -size / 4 || gap > allowed || SameBody (cols[i], cols[j])) continue;
 							gap = Math.Max (0f, gap);
 							if (gap < allowed - 1e-6f) { hits.Clear (); allowed = gap; }
 							hits.Add ((cols[i], cols[j]));
