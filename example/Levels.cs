@@ -8,19 +8,18 @@ using UnityEngine;
 
 public static class Levels
 {
-	public const int WORLDS = 7, LEVELS = 7, BOSS_WORLDS = 5;
+	public const int LEVELS = 7, BOSS_WORLDS = 5;
 
-	// Registers the first layout under the odd normal levels' names and the second under the even ones, each world's arena
-	// under its seventh level, and the boss HP bar.
+	// For each world a player can open (the map keeps the worlds after the last boss locked): the first layout under the odd
+	// normal levels' names and the second under the even ones, and the world's arena under its seventh level; then the boss HP bar.
 	public static void Register ()
 	{
 		GameObject normal = Make.Asset (Normal ()), second = Make.Asset (Second ());
-		for (int w = 1; w <= WORLDS; w++)
-			for (int l = 1; l <= LEVELS; l++)
-				if (l < LEVELS || w > BOSS_WORLDS)
-					Engine.RegisterResource (Make.D ("LwobSw0=") + w + "-" + l, l % 2 == 0 ? second : normal);
-		for (int w = 1; w <= BOSS_WORLDS; w++)
+		for (int w = 1; w <= BOSS_WORLDS; w++) {
+			for (int l = 1; l < LEVELS; l++)
+				Engine.RegisterResource (Make.D ("LwobSw0=") + w + "-" + l, l % 2 == 0 ? second : normal);
 			Engine.RegisterResource (Make.D ("LwobSw0=") + w + "-" + LEVELS, Make.Asset (Arena (w)));
+		}
 		Engine.RegisterResource (Make.D ("Kx8vQRIX"), Make.Asset (Make.Add<BossHP> (Make.D ("Kx8vQRIX")).gameObject));
 	}
 

@@ -210,6 +210,15 @@ public class LevelTests : GameTest
 		Put (67, 0);
 		Wait (0.1f);
 		Assert.Equal (1, CM.totalLife);
+		// The drop platform falls a second after the hero steps on it, and is back and standing four seconds later.
+		Transform drop = Obj ("platformDrop").transform;
+		Vector3 start = drop.position;
+		Put (76.5f, 0);
+		Wait (1.6f);
+		Assert.True (drop.position.y < start.y - 0.5f);
+		Put (80, 0);
+		Wait (4);
+		Assert.Equal (start, drop.position);
 
 		// The second layout (even levels): the blades, the rock and the first spider turn or climb from the start, the hedgehog
 		// and the tree monster bite, the tree guns fire one volley (1 + 1 + 3 + 8 + 1 bullets: normal, physic, three ways, all
