@@ -12,9 +12,16 @@ public class AdSdkTests : GameTest
 		RoosterPopupExit.IsShow = false;
 	}
 
-	static bool Logged (string type, string detail)
+	// The query of each log request, in order, as the ad server printed it (the form fields too, for a POST).
+	string[] ServerLog ()
 	{
-		return AdServer.Log.Any (q => q.Contains ("=" + type + "&") && q.Contains ("=" + detail + "&"));
+		const string Prefix = "[ad server] log ";
+		return Out.Split ('\n').Where (l => l.StartsWith (Prefix)).Select (l => l.Substring (Prefix.Length).TrimEnd ('\r')).ToArray ();
+	}
+
+	bool Logged (string type, string detail)
+	{
+		return ServerLog ().Any (q => q.Contains ("=" + type + "&") && q.Contains ("=" + detail + "&"));
 	}
 
 	[Fact]
@@ -38,7 +45,8 @@ public class AdSdkTests : GameTest
 		Wait (0.5f);
 		ItemAd banner = Host.Find ("Banner").GetComponent<ItemAd> ();
 		Assert.Equal ("ad-1", banner.gameAd._id);
-		Assert.Equal (8, banner.GetComponent<UITexture> ().mainTexture.width);
+		// The image the server served is shown (a failed download would show the fallback resource, which the host does not register).
+		Assert.NotNull (banner.GetComponent<UITexture> ().mainTexture);
 		Wait (5);
 		Assert.Equal ("ad-2", banner.gameAd._id);
 		Cmd ("click Banner");
@@ -56,13 +64,13 @@ public class AdSdkTests : GameTest
 		MoreGameItem[] rows = Object.FindObjectsOfType<MoreGameItem> ();
 		Assert.Equal (3, rows.Length);
 		Assert.Contains (rows, r => r.adId == "ad-3" && r.txtName.text.Length > 0);
-		Assert.Contains (AdServer.Log, q => q.Contains ("=" + LogType.MOREGAME_LOG + "&"));
+		Assert.Contains (ServerLog (), q => q.Contains ("=" + LogType.MOREGAME_LOG + "&"));
 
 		Cmd ("key Escape", "keyup Escape");
 		Assert.True (RoosterPopupExit.IsShow);
-		Assert.Contains (AdServer.Log, q => q.Contains (LogType.EXIT_GAME_LOG));
+		Assert.Contains (ServerLog (), q => q.Contains (LogType.EXIT_GAME_LOG));
 		Cmd ("click ExitTry");
-		Assert.Contains (AdServer.Log, q => q.Contains (LogType.EXIT_GAME_CLICK_LOG));
+		Assert.Contains (ServerLog (), q => q.Contains (LogType.EXIT_GAME_CLICK_LOG));
 		Cmd ("click ExitCancel", "call MoreGameManager.OnClickBack");
 		Assert.False (RoosterPopupExit.IsShow);
 		Assert.Equal (MENU, Engine.ActiveScene);

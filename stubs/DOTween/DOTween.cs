@@ -6,15 +6,15 @@ namespace DG.Tweening
 {
 	public delegate void TweenCallback ();
 
-	public enum Ease { Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, OutBack, OutBounce }
+	public enum Ease { Linear, OutQuad }
 
 	public enum LoopType { Restart, Yoyo, Incremental }
 
 	public enum PathType { Linear, CatmullRom }
 
-	public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
+	public enum PathMode { Ignore, Full3D, TopDown2D }
 
-	public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+	public enum RotateMode { Fast }
 
 	public static class DOTween
 	{

@@ -44,15 +44,10 @@ namespace DG.Tweening
 			return Vector (new Tweener (), target, duration, () => target.localScale, v => target.localScale = v, new Vector3 (0, endValue, 0), 1);
 		}
 
-		// Euler angles. Fast: the shortest way on each axis; FastBeyond360: the plain difference;
-		// the AxisAdd modes add endValue to the start.
+		// Euler angles. Fast: the shortest way on each axis.
 		public static Tweener DORotate (this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
 		{
-			Tweener t = Vector (new Tweener (), target, duration, () => target.eulerAngles, v => target.eulerAngles = v, endValue, -1, mode);
-			if (mode == RotateMode.WorldAxisAdd || mode == RotateMode.LocalAxisAdd) {
-				t.isRelative = true;
-			}
-			return t;
+			return Vector (new Tweener (), target, duration, () => target.eulerAngles, v => target.eulerAngles = v, endValue, -1, mode);
 		}
 
 		// Moves through the points from the current world position, at an even speed along the way:

@@ -56,11 +56,6 @@ namespace DG.Tweening
 			playing = false;
 		}
 
-		public bool IsPlaying ()
-		{
-			return alive && playing && !completed;
-		}
-
 		// complete: jump to the end (an infinite loop ends its current loop), fire the callbacks, then kill
 		public void Kill (bool complete = false)
 		{
@@ -153,38 +148,8 @@ namespace DG.Tweening
 				return curve.Evaluate (t);
 			}
 			switch (ease) {
-			case Ease.InSine:
-				return 1 - Mathf.Cos (t * Mathf.PI / 2);
-			case Ease.OutSine:
-				return Mathf.Sin (t * Mathf.PI / 2);
-			case Ease.InOutSine:
-				return (1 - Mathf.Cos (t * Mathf.PI)) / 2;
-			case Ease.InQuad:
-				return t * t;
 			case Ease.OutQuad:
 				return t * (2 - t);
-			case Ease.InOutQuad:
-				return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
-			case Ease.InCubic:
-				return t * t * t;
-			case Ease.OutCubic:
-				return 1 - (1 - t) * (1 - t) * (1 - t);
-			case Ease.InOutCubic:
-				return t < 0.5f ? 4 * t * t * t : 1 - 4 * (1 - t) * (1 - t) * (1 - t);
-			case Ease.OutBack:
-				return 1 + 2.70158f * (t - 1) * (t - 1) * (t - 1) + 1.70158f * (t - 1) * (t - 1);
-			case Ease.OutBounce:
-				if (t < 1 / 2.75f) {
-					return 7.5625f * t * t;
-				} else if (t < 2 / 2.75f) {
-					t -= 1.5f / 2.75f;
-					return 7.5625f * t * t + 0.75f;
-				} else if (t < 2.5f / 2.75f) {
-					t -= 2.25f / 2.75f;
-					return 7.5625f * t * t + 0.9375f;
-				}
-				t -= 2.625f / 2.75f;
-				return 7.5625f * t * t + 0.984375f;
 			}
 			return t;
 		}

@@ -12,9 +12,6 @@ public abstract class UITweener : MonoBehaviour
 	float mFactor = 0f;
 	float mDelayLeft = 0f;
 
-	// 0 at from, 1 at to.
-	public float tweenFactor { get { return mFactor; } }
-
 	protected abstract void OnUpdate (float factor);
 
 	// Enabling starts a play from the beginning of the current direction (forward until told otherwise).
@@ -55,11 +52,6 @@ public abstract class UITweener : MonoBehaviour
 			OnEnable ();
 		else
 			enabled = true;
-	}
-
-	public void PlayForward ()
-	{
-		Play (true);
 	}
 
 	public void PlayReverse ()

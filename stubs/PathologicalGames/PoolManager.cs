@@ -28,12 +28,6 @@ namespace PathologicalGames
 			}
 		}
 
-		public bool ContainsKey (string poolName)
-		{
-			SpawnPool pool;
-			return pools.TryGetValue (poolName, out pool) && pool != null;
-		}
-
 		internal void Add (SpawnPool pool)
 		{
 			pools [pool.poolName] = pool;

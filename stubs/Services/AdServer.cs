@@ -1,6 +1,5 @@
 // Stand-in for the studio's ad server: a loopback HTTP server that answers the RouterAds routes from AdServerData.json.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
@@ -14,27 +13,15 @@ using Rooster;
 /// <summary>
 /// Start gives the url for HTTPClientMain.url. Games, config and game info come from the data file,
 /// where "{base}" stands for the server's own address; image urls under /img/ get a blank PNG.
-/// Every log request is printed and kept in Log.
+/// Every log request is printed.
 /// </summary>
 public static class AdServer
 {
 	static HttpListener listener;
 	static JsonObject data;
-	static readonly List<string> log = new List<string> ();
 	static readonly byte[] blankPng = MakePng (8, 8);
 
 	public static string Url { get; private set; }
-
-	/// <summary>
-	/// The query of each log request, in order (the form fields too, for a POST).
-	/// </summary>
-	public static List<string> Log {
-		get {
-			lock (log) {
-				return new List<string> (log);
-			}
-		}
-	}
 
 	public static string Start ()
 	{
@@ -48,9 +35,6 @@ public static class AdServer
 		string baseUrl = "http://127.0.0.1:" + port;
 		JsonDocumentOptions comments = new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip };
 		data = JsonNode.Parse (File.ReadAllText (DataPath ()).Replace ("{base}", baseUrl), null, comments).AsObject ();
-		lock (log) {
-			log.Clear ();
-		}
 		listener = new HttpListener ();
 		listener.Prefixes.Add (baseUrl + "/");
 		listener.Start ();
@@ -116,9 +100,6 @@ public static class AdServer
 		} else if (Is (path, RouterAds.GET_ALL_ADS) || Is (path, RouterAds.GET_MOREGAMES)) {
 			body = Reply (data["games"]);
 		} else if (Is (path, RouterAds.AD_GAME_LOGS)) {
-			lock (log) {
-				log.Add (query);
-			}
 			Console.WriteLine ("[ad server] log " + query);
 			body = Reply (null);
 		}

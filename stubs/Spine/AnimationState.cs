@@ -1,4 +1,4 @@
-// Stand-in for the skeletal-animation runtime: skeleton flip and colour, tracks of named animations, one second each.
+// Stand-in for the skeletal-animation runtime: skeleton flip, tracks of named animations, one second each (colour and mixes not kept).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,11 +8,9 @@ namespace Spine
 	{
 		public bool flipX;
 		public bool flipY;
-		public Color color = Color.white;
 
 		public void SetColor (Color c)
 		{
-			color = c;
 		}
 	}
 
@@ -30,11 +28,8 @@ namespace Spine
 
 	public class AnimationStateData
 	{
-		Dictionary<string, float> mixes = new Dictionary<string, float> ();
-
 		public void SetMix (string fromName, string toName, float duration)
 		{
-			mixes [fromName + "\n" + toName] = duration;
 		}
 	}
 

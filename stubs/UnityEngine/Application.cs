@@ -8,8 +8,6 @@ namespace UnityEngine
 		// Loads the scene at the end of the frame.
 		public static void LoadLevel (string name) { Engine.RequestLoad (name); }
 
-		public static string loadedLevelName { get { return Engine.ActiveScene; } }
-
 		public static void Quit () { Console.Out.WriteLine ("Application.Quit"); }
 
 		public static void OpenURL (string url) { Console.Out.WriteLine ("Application.OpenURL " + url); }
@@ -35,11 +33,7 @@ namespace UnityEngine
 
 	public enum AndroidActivityIndicatorStyle
 	{
-		DontShow = -1,
-		Large = 0,
-		InversedLarge = 1,
-		Small = 2,
-		InversedSmall = 3
+		Large = 0
 	}
 
 	public static class Handheld

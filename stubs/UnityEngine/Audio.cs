@@ -5,11 +5,7 @@ namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
-		public AudioClip () { }
-
 		public AudioClip (string name) { this.name = name; }
-
-		public static AudioClip Create (string name) { return new AudioClip (name); }
 	}
 
 	public class AudioSource : Behaviour
@@ -17,7 +13,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public float volume = 1f;
-		public bool mute;
 		bool playing;
 
 		public bool isPlaying { get { return playing && go.Live && enabled; } }
@@ -47,8 +42,6 @@ namespace UnityEngine
 		public Keyframe[] keys;
 
 		public AnimationCurve () { keys = new Keyframe[] { new Keyframe (0, 0), new Keyframe (1, 1) }; }
-
-		public AnimationCurve (params Keyframe[] keys) { this.keys = keys; }
 
 		// Linear between keys, constant outside them.
 		public float Evaluate (float time)

@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		static readonly object Skip = new object ();
 
-		internal static Object Instantiate (Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+		internal static Object Instantiate (Object original, Vector3? pos, Quaternion? rot)
 		{
 			if (!original) throw new ArgumentException ("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject;
@@ -32,14 +32,6 @@ namespace UnityEngine
 				Transform rt = root.transform;
 				rt.localPos = pos ?? src.transform.position;
 				rt.localRot = rot ?? src.transform.rotation;
-				if (parent != null) {
-					if (worldStays || pos.HasValue) rt.SetParent (parent, true);
-					else {
-						rt.SetParent (parent, false);
-						rt.localPos = src.transform.localPosition;
-						rt.localRot = src.transform.localRotation;
-					}
-				}
 			} finally {
 				Engine.EndHold ();
 			}

@@ -20,25 +20,11 @@ namespace UnityEngine
 
 		public Component GetComponent (Type type) { return go.GetComponent (type); }
 
-		public T[] GetComponents<T> () { return go.GetComponents<T> (); }
-
 		public T GetComponentInChildren<T> () { return go.GetComponentInChildren<T> (false); }
-
-		public T GetComponentInChildren<T> (bool includeInactive) { return go.GetComponentInChildren<T> (includeInactive); }
 
 		public T[] GetComponentsInChildren<T> () { return go.GetComponentsInChildren<T> (false); }
 
-		public T[] GetComponentsInChildren<T> (bool includeInactive) { return go.GetComponentsInChildren<T> (includeInactive); }
-
-		public T GetComponentInParent<T> () { return go.GetComponentInParent<T> (); }
-
 		public T[] GetComponentsInParent<T> () { return go.GetComponentsInParent<T> (false); }
-
-		public T[] GetComponentsInParent<T> (bool includeInactive) { return go.GetComponentsInParent<T> (includeInactive); }
-
-		public void SendMessage (string methodName) { go.SendMessage (methodName); }
-
-		public void SendMessage (string methodName, object value) { go.SendMessage (methodName, value); }
 	}
 
 	public class Behaviour : Component
@@ -65,10 +51,6 @@ namespace UnityEngine
 		public Coroutine StartCoroutine (string methodName, object value) { return Coroutines.StartByName (this, methodName, value, true); }
 
 		public void StopCoroutine (string methodName) { Coroutines.Stop (this, methodName); }
-
-		public void StopCoroutine (IEnumerator routine) { Coroutines.Stop (this, routine); }
-
-		public void StopCoroutine (Coroutine routine) { Coroutines.Stop (routine); }
 
 		public void StopAllCoroutines () { Coroutines.StopAll (this); }
 

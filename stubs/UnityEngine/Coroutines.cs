@@ -25,7 +25,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal string methodName;
-		internal IEnumerator routine;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator> ();
 		internal bool done;
 		internal double resumeAt = -1;
@@ -48,7 +47,6 @@ namespace UnityEngine
 			Coroutine co = new Coroutine ();
 			co.owner = owner;
 			co.methodName = methodName;
-			co.routine = routine;
 			co.stack.Push (routine);
 			running.Add (co);
 			Advance (co);
@@ -78,17 +76,6 @@ namespace UnityEngine
 		{
 			foreach (Coroutine co in running)
 				if (co.owner == (object)owner && co.methodName == methodName) co.done = true;
-		}
-
-		internal static void Stop (MonoBehaviour owner, IEnumerator routine)
-		{
-			foreach (Coroutine co in running)
-				if (co.owner == (object)owner && co.routine == routine) co.done = true;
-		}
-
-		internal static void Stop (Coroutine co)
-		{
-			if (co != null) co.done = true;
 		}
 
 		internal static void StopAll (MonoBehaviour owner)

@@ -9,10 +9,8 @@ namespace UnityEngine
 		internal static double timeD;
 		public static float deltaTime { get; internal set; } = 0.02f;
 		public static float fixedDeltaTime { get { return Engine.Step_; } }
-		public static float unscaledDeltaTime { get { return Engine.Step_; } }
 		public static float time { get { return (float)timeD; } }
 		public static float timeScale = 1f;
-		public static int frameCount { get; internal set; }
 	}
 
 	public static class Engine
@@ -73,7 +71,6 @@ namespace UnityEngine
 			Time.timeD = 0;
 			Time.timeScale = 1f;
 			Time.deltaTime = Step_;
-			Time.frameCount = 0;
 		}
 
 		// Runs builder code; Awake/OnEnable of what it creates wait until it returns (as a scene file's fields are set first).
@@ -145,7 +142,6 @@ namespace UnityEngine
 		// One frame: Starts, FixedUpdate and physics, Update, coroutines, LateUpdate, destroys, a pending scene load.
 		public static void Step ()
 		{
-			Time.frameCount++;
 			Time.deltaTime = Step_ * Time.timeScale;
 			Time.timeD += Time.deltaTime;
 			Input.BeginFrame ();
@@ -229,8 +225,7 @@ namespace UnityEngine
 		{
 			if (type == typeof(Transform)) return go.transform;
 			foreach (RequireComponent rc in type.GetCustomAttributes (typeof(RequireComponent), true))
-				foreach (Type t in new Type[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (t != null && go.GetComponent (t) == null) AddComponent (go, t);
+				if (rc.m_Type0 != null && go.GetComponent (rc.m_Type0) == null) AddComponent (go, rc.m_Type0);
 			Component c = (Component)Activator.CreateInstance (type, true);
 			c.go = go;
 			go.components.Add (c);
@@ -388,8 +383,6 @@ namespace UnityEngine
 				if (g.Live && g.name == name) return g;
 			return null;
 		}
-
-		internal static bool Building { get { return building > 0; } }
 
 		internal static void BeginHold () { building++; }
 

@@ -19,11 +19,6 @@ namespace UnityEngine
 
 		public GameObject (string name) : this (name, true) { }
 
-		public GameObject (string name, params Type[] components) : this (name, true)
-		{
-			foreach (Type t in components) AddComponent (t);
-		}
-
 		internal GameObject (string name, bool withTransform)
 		{
 			this.name = name;
@@ -35,16 +30,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal void SetTransform (Transform t)
-		{
-			trans = t;
-			t.go = this;
-			components.Insert (0, t);
-		}
-
 		public Transform transform { get { return trans; } }
-
-		public GameObject gameObject { get { return this; } }
 
 		public bool activeSelf { get { return activeSelfFlag; } }
 
@@ -65,8 +51,6 @@ namespace UnityEngine
 
 		public void SetActive (bool value) { Engine.SetActive (this, value); }
 
-		public bool CompareTag (string t) { return tag == t; }
-
 		public T AddComponent<T> () where T : Component { return (T)AddComponent (typeof(T)); }
 
 		public Component AddComponent (Type type) { return Engine.AddComponent (this, type); }
@@ -85,23 +69,11 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T[] GetComponents<T> ()
-		{
-			List<T> res = new List<T> ();
-			foreach (Component c in components)
-				if (c is T) res.Add ((T)(object)c);
-			return res.ToArray ();
-		}
-
-		public T GetComponentInChildren<T> () { return GetComponentInChildren<T> (false); }
-
 		public T GetComponentInChildren<T> (bool includeInactive)
 		{
 			T[] all = GetComponentsInChildren<T> (includeInactive);
 			return all.Length > 0 ? all[0] : default(T);
 		}
-
-		public T[] GetComponentsInChildren<T> () { return GetComponentsInChildren<T> (false); }
 
 		public T[] GetComponentsInChildren<T> (bool includeInactive)
 		{
@@ -119,14 +91,6 @@ namespace UnityEngine
 				CollectChildren (ch, includeInactive, res);
 		}
 
-		public T GetComponentInParent<T> ()
-		{
-			T[] all = GetComponentsInParent<T> (false);
-			return all.Length > 0 ? all[0] : default(T);
-		}
-
-		public T[] GetComponentsInParent<T> () { return GetComponentsInParent<T> (false); }
-
 		public T[] GetComponentsInParent<T> (bool includeInactive)
 		{
 			List<T> res = new List<T> ();
@@ -138,9 +102,7 @@ namespace UnityEngine
 			return res.ToArray ();
 		}
 
-		public void SendMessage (string methodName) { Messages.SendMessage (this, methodName, null, false); }
-
-		public void SendMessage (string methodName, object value) { Messages.SendMessage (this, methodName, value, true); }
+		public void SendMessage (string methodName) { Messages.SendMessage (this, methodName); }
 
 		public static GameObject Find (string name) { return Engine.FindByName (name); }
 	}

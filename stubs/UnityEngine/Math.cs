@@ -12,41 +12,22 @@ namespace UnityEngine
 
 		public static Vector2 zero { get { return new Vector2 (0, 0); } }
 		public static Vector2 one { get { return new Vector2 (1, 1); } }
-		public static Vector2 up { get { return new Vector2 (0, 1); } }
-		public static Vector2 down { get { return new Vector2 (0, -1); } }
-		public static Vector2 left { get { return new Vector2 (-1, 0); } }
-		public static Vector2 right { get { return new Vector2 (1, 0); } }
 
 		public float sqrMagnitude { get { return x * x + y * y; } }
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y); } }
-		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 
 		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2 (a.x + b.x, a.y + b.y); }
 		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2 (a.x - b.x, a.y - b.y); }
-		public static Vector2 operator - (Vector2 a) { return new Vector2 (-a.x, -a.y); }
 		public static Vector2 operator * (Vector2 a, float d) { return new Vector2 (a.x * d, a.y * d); }
-		public static Vector2 operator * (float d, Vector2 a) { return new Vector2 (a.x * d, a.y * d); }
-		public static Vector2 operator / (Vector2 a, float d) { return new Vector2 (a.x / d, a.y / d); }
 		public static bool operator == (Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 1e-10f; }
 		public static bool operator != (Vector2 a, Vector2 b) { return !(a == b); }
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0); }
 		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
 
 		public static float Distance (Vector2 a, Vector2 b) { return (a - b).magnitude; }
-		public static float Dot (Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
-		public static Vector2 Lerp (Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01 (t); return a + (b - a) * t; }
-		public static Vector2 Scale (Vector2 a, Vector2 b) { return new Vector2 (a.x * b.x, a.y * b.y); }
-
-		public static Vector2 MoveTowards (Vector2 cur, Vector2 target, float maxDelta)
-		{
-			Vector2 d = target - cur;
-			float m = d.magnitude;
-			return m <= maxDelta || m == 0f ? target : cur + d / m * maxDelta;
-		}
 
 		public override bool Equals (object o) { return o is Vector2 && this == (Vector2)o; }
 		public override int GetHashCode () { return x.GetHashCode () ^ (y.GetHashCode () << 2); }
-		public override string ToString () { return string.Format (CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
 	}
 
 	public struct Vector3
@@ -70,24 +51,14 @@ namespace UnityEngine
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator - (Vector3 a) { return new Vector3 (-a.x, -a.y, -a.z); }
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator * (float d, Vector3 a) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator / (Vector3 a, float d) { return new Vector3 (a.x / d, a.y / d, a.z / d); }
 		public static bool operator == (Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 1e-10f; }
 		public static bool operator != (Vector3 a, Vector3 b) { return !(a == b); }
 
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01 (t); return a + (b - a) * t; }
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
-
-		public static Vector3 MoveTowards (Vector3 cur, Vector3 target, float maxDelta)
-		{
-			Vector3 d = target - cur;
-			float m = d.magnitude;
-			return m <= maxDelta || m == 0f ? target : cur + d / m * maxDelta;
-		}
 
 		public override bool Equals (object o) { return o is Vector3 && this == (Vector3)o; }
 		public override int GetHashCode () { return x.GetHashCode () ^ (y.GetHashCode () << 2) ^ (z.GetHashCode () >> 2); }
@@ -173,8 +144,6 @@ namespace UnityEngine
 				v.y + q.w * ty + (q.z * tx - q.x * tz),
 				v.z + q.w * tz + (q.x * ty - q.y * tx));
 		}
-
-		public override string ToString () { return string.Format (CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
 	}
 
 	public struct Color
@@ -185,26 +154,15 @@ namespace UnityEngine
 		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
 		public static Color white { get { return new Color (1, 1, 1); } }
-		public static Color black { get { return new Color (0, 0, 0); } }
 		public static Color red { get { return new Color (1, 0, 0); } }
 		public static Color green { get { return new Color (0, 1, 0); } }
-		public static Color gray { get { return new Color (0.5f, 0.5f, 0.5f); } }
-		public static Color clear { get { return new Color (0, 0, 0, 0); } }
-
-		public static Color Lerp (Color x, Color y, float t)
-		{
-			t = Mathf.Clamp01 (t);
-			return new Color (x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
-		}
-
-		public override string ToString () { return string.Format (CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 
 	public struct Rect
 	{
-		public float x, y, width, height;
+		public float width;
 
-		public Rect (float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public Rect (float x, float y, float width, float height) { this.width = width; }
 	}
 
 	public struct Bounds
@@ -216,16 +174,6 @@ namespace UnityEngine
 		public Vector3 extents { get { return size * 0.5f; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
-
-		public bool Intersects (Bounds o)
-		{
-			return min.x <= o.max.x && max.x >= o.min.x && min.y <= o.max.y && max.y >= o.min.y && min.z <= o.max.z && max.z >= o.min.z;
-		}
-
-		public bool Contains (Vector3 p)
-		{
-			return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
-		}
 	}
 
 	public static class Mathf
@@ -235,27 +183,21 @@ namespace UnityEngine
 		public const float Rad2Deg = 180f / PI;
 
 		public static float Abs (float f) { return Math.Abs (f); }
-		public static int Abs (int f) { return Math.Abs (f); }
 		public static float Min (float a, float b) { return a < b ? a : b; }
 		public static int Min (int a, int b) { return a < b ? a : b; }
 		public static float Max (float a, float b) { return a > b ? a : b; }
 		public static int Max (int a, int b) { return a > b ? a : b; }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-		public static int Clamp (int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp (v, 0f, 1f); }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
 		public static float Sin (float f) { return (float)Math.Sin (f); }
 		public static float Cos (float f) { return (float)Math.Cos (f); }
-		public static float Atan2 (float y, float x) { return (float)Math.Atan2 (y, x); }
 		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
-		public static float Sign (float f) { return f >= 0f ? 1f : -1f; }
-		public static bool Approximately (float a, float b) { return Math.Abs (b - a) < Math.Max (1e-6f * Math.Max (Math.Abs (a), Math.Abs (b)), float.Epsilon * 8); }
 		public static float Round (float f) { return (float)Math.Round (f, MidpointRounding.ToEven); }
 		public static int RoundToInt (float f) { return (int)Math.Round (f, MidpointRounding.ToEven); }
 		public static int CeilToInt (float f) { return (int)Math.Ceiling (f); }
 		public static int FloorToInt (float f) { return (int)Math.Floor (f); }
 		public static float Repeat (float t, float length) { return Clamp (t - (float)Math.Floor (t / length) * length, 0f, length); }
-		public static float PingPong (float t, float length) { t = Repeat (t, length * 2f); return length - Math.Abs (t - length); }
 	}
 
 	public static class Random

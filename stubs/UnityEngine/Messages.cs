@@ -60,14 +60,14 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void SendMessage (GameObject go, string name, object arg, bool withArg)
+		internal static void SendMessage (GameObject go, string name)
 		{
 			if (go == null || !go.Live) return;
 			bool any = false;
 			foreach (Component c in go.components.ToArray ()) {
 				MonoBehaviour mb = c as MonoBehaviour;
 				if (mb == null || mb.destroyed) continue;
-				if (Call (mb, name, arg, withArg)) any = true;
+				if (Call (mb, name, null, false)) any = true;
 			}
 			if (!any) Console.Out.WriteLine ("SendMessage " + name + " has no receiver on " + go.name);
 		}

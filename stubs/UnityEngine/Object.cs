@@ -1,6 +1,5 @@
 // Stand-in for the engine's Object: name, fake null after Destroy, Destroy/Instantiate/Find, DontDestroyOnLoad.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -16,8 +15,6 @@ namespace UnityEngine
 			get { Component c = this as Component; return c != null && c.go != null ? c.go.name : m_Name; }
 			set { Component c = this as Component; if (c != null && c.go != null) c.go.name = value; else m_Name = value; }
 		}
-
-		public int GetInstanceID () { return instanceId; }
 
 		public static implicit operator bool (Object o)
 		{
@@ -47,12 +44,6 @@ namespace UnityEngine
 			Engine.ScheduleDestroy (obj, t);
 		}
 
-		public static void DestroyImmediate (Object obj)
-		{
-			if (!obj) return;
-			Engine.DestroyNow (obj);
-		}
-
 		public static void DontDestroyOnLoad (Object obj)
 		{
 			GameObject go = obj as GameObject;
@@ -60,19 +51,11 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.dontDestroy = true;
 		}
 
-		public static Object Instantiate (Object original) { return Cloner.Instantiate (original, null, false, null, null); }
+		public static Object Instantiate (Object original) { return Cloner.Instantiate (original, null, null); }
 
-		public static T Instantiate<T> (T original) where T : Object { return (T)Cloner.Instantiate (original, null, false, null, null); }
+		public static T Instantiate<T> (T original) where T : Object { return (T)Cloner.Instantiate (original, null, null); }
 
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) { return Cloner.Instantiate (original, null, false, position, rotation); }
-
-		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Instantiate (original, null, false, position, rotation); }
-
-		public static Object Instantiate (Object original, Transform parent) { return Cloner.Instantiate (original, parent, false, null, null); }
-
-		public static T Instantiate<T> (T original, Transform parent) where T : Object { return (T)Cloner.Instantiate (original, parent, false, null, null); }
-
-		public static Object Instantiate (Object original, Transform parent, bool worldPositionStays) { return Cloner.Instantiate (original, parent, worldPositionStays, null, null); }
+		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Instantiate (original, position, rotation); }
 
 		public static T FindObjectOfType<T> () where T : Object { return (T)FindObjectOfType (typeof(T)); }
 

@@ -67,24 +67,15 @@ namespace UnityEngine
 	public class Collision2D
 	{
 		public Collider2D collider;
-		public Rigidbody2D rigidbody;
 
 		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public Vector2 point;
-		public Vector2 normal;
-		public float distance;
-		public float fraction;
 
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-
-		public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 
 		public static implicit operator bool (RaycastHit2D hit) { return hit.collider != null; }
 	}
@@ -92,8 +83,6 @@ namespace UnityEngine
 	public struct LayerMask
 	{
 		int mask;
-
-		public int value { get { return mask; } set { mask = value; } }
 
 		public static implicit operator int (LayerMask m) { return m.mask; }
 
@@ -104,18 +93,6 @@ namespace UnityEngine
 			for (int i = 0; i < 32; i++)
 				if (Engine.layerNames[i] != null && Engine.layerNames[i] == layerName) return i;
 			return -1;
-		}
-
-		public static string LayerToName (int layer) { return layer >= 0 && layer < 32 ? Engine.layerNames[layer] ?? "" : ""; }
-
-		public static int GetMask (params string[] layerNames)
-		{
-			int m = 0;
-			foreach (string n in layerNames) {
-				int l = NameToLayer (n);
-				if (l >= 0) m |= 1 << l;
-			}
-			return m;
 		}
 	}
 
@@ -133,39 +110,32 @@ namespace UnityEngine
 				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				Bounds b = c.bounds;
 				float t0 = 0f, t1 = 1f;
-				Vector2 n = Vector2.zero;
-				if (!Slab (start.x, d.x, b.min.x, b.max.x, ref t0, ref t1, ref n, Vector2.left)) continue;
-				if (!Slab (start.y, d.y, b.min.y, b.max.y, ref t0, ref t1, ref n, Vector2.down)) continue;
+				if (!Slab (start.x, d.x, b.min.x, b.max.x, ref t0, ref t1)) continue;
+				if (!Slab (start.y, d.y, b.min.y, b.max.y, ref t0, ref t1)) continue;
 				if (t0 < bestT) {
 					bestT = t0;
 					best.collider = c;
-					best.fraction = t0;
-					best.point = start + d * t0;
-					best.distance = d.magnitude * t0;
-					best.normal = n;
 				}
 			}
 			return best;
 		}
 
-		static bool Slab (float s, float d, float min, float max, ref float t0, ref float t1, ref Vector2 n, Vector2 minNormal)
+		static bool Slab (float s, float d, float min, float max, ref float t0, ref float t1)
 		{
 			if (Math.Abs (d) < 1e-9f) return s >= min && s <= max;
 			float a = (min - s) / d, b = (max - s) / d;
-			Vector2 na = minNormal;
-			if (a > b) { float tmp = a; a = b; b = tmp; na = -minNormal; }
-			if (a > t0) { t0 = a; n = na; }
+			if (a > b) { float tmp = a; a = b; b = tmp; }
+			if (a > t0) t0 = a;
 			if (b < t1) t1 = b;
 			return t0 <= t1;
 		}
 
 		// Live colliders (triggers included) whose box overlaps the given box; angle ignored.
-		public static Collider2D[] OverlapBoxAll (Vector2 point, Vector2 size, float angle, int layerMask = -1)
+		public static Collider2D[] OverlapBoxAll (Vector2 point, Vector2 size, float angle)
 		{
 			List<Collider2D> res = new List<Collider2D> ();
 			Vector2 h = size * 0.5f;
 			foreach (Collider2D c in Physics.LiveColliders ()) {
-				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				Bounds b = c.bounds;
 				if (b.min.x < point.x + h.x && b.max.x > point.x - h.x && b.min.y < point.y + h.y && b.max.y > point.y - h.y)
 					res.Add (c);

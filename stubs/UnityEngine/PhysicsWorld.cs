@@ -127,7 +127,6 @@ namespace UnityEngine
 		{
 			Collision2D c = new Collision2D ();
 			c.collider = other;
-			c.rigidbody = other.attachedRigidbody;
 			return c;
 		}
 

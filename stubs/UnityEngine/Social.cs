@@ -7,8 +7,6 @@ namespace UnityEngine.SocialPlatforms
 	public interface ILocalUser
 	{
 		void Authenticate (Action<bool> callback);
-
-		bool authenticated { get; }
 	}
 
 	public interface ISocialPlatform
@@ -20,8 +18,6 @@ namespace UnityEngine.SocialPlatforms
 		void ReportProgress (string achievementID, double progress, Action<bool> callback);
 
 		void ShowAchievementsUI ();
-
-		void ShowLeaderboardUI ();
 	}
 }
 
@@ -33,8 +29,6 @@ namespace UnityEngine
 		class NoUser : ILocalUser
 		{
 			public void Authenticate (Action<bool> callback) { if (callback != null) callback (false); }
-
-			public bool authenticated { get { return false; } }
 		}
 
 		static readonly NoUser noUser = new NoUser ();
@@ -56,7 +50,5 @@ namespace UnityEngine
 		}
 
 		public static void ShowAchievementsUI () { if (Active != null) Active.ShowAchievementsUI (); }
-
-		public static void ShowLeaderboardUI () { if (Active != null) Active.ShowLeaderboardUI (); }
 	}
 }

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
-
 	// What the engine throws when a destroyed object is still used.
 	public class MissingReferenceException : System.Exception
 	{
@@ -65,8 +63,6 @@ namespace UnityEngine
 
 		public IEnumerator GetEnumerator () { return children.ToArray ().GetEnumerator (); }
 
-		public void SetParent (Transform p) { SetParent (p, true); }
-
 		public void SetParent (Transform p, bool worldPositionStays)
 		{
 			if (p == parentT) return;
@@ -107,25 +103,9 @@ namespace UnityEngine
 			return new Vector3 (Div (v.x, localScl.x), Div (v.y, localScl.y), Div (v.z, localScl.z));
 		}
 
-		public Vector3 TransformDirection (Vector3 d) { return rotation * d; }
+		public void Translate (Vector3 translation) { position += rotation * translation; }
 
-		public void Translate (Vector3 translation) { Translate (translation, Space.Self); }
-
-		public void Translate (Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.Self ? rotation * translation : translation;
-		}
-
-		public void Rotate (Vector3 eulers) { Rotate (eulers, Space.Self); }
-
-		public void Rotate (Vector3 eulers, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler (eulers);
-			if (relativeTo == Space.Self) localRot = localRot * q;
-			else rotation = q * rotation;
-		}
-
-		public void Rotate (float x, float y, float z) { Rotate (new Vector3 (x, y, z), Space.Self); }
+		public void Rotate (float x, float y, float z) { localRot = localRot * Quaternion.Euler (x, y, z); }
 
 		public Transform Find (string n)
 		{

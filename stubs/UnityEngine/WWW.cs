@@ -40,21 +40,17 @@ namespace UnityEngine
 			});
 		}
 
-		public bool isDone { get { return done; } }
-
 		// Blocks until the answer is in (at most ms): a loopback request fits in one frame, however fast the host steps.
 		internal bool WaitDone (int ms) { task.Wait (ms); return done; }
 
 		public string error { get { return done ? err : null; } }
-
-		public byte[] bytes { get { return done ? data : new byte[0]; } }
 
 		public string text { get { return done ? Encoding.UTF8.GetString (data) : ""; } }
 
 		public Texture2D texture
 		{
 			get {
-				if (tex == null) tex = Texture2D.FromBytes (bytes);
+				if (tex == null) tex = new Texture2D ();
 				return tex;
 			}
 		}
@@ -62,27 +58,10 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public int width;
-		public int height;
 	}
 
 	public class Texture2D : Texture
 	{
-		public Texture2D (int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
-
-		// Width and height read from a PNG header, else 0.
-		internal static Texture2D FromBytes (byte[] b)
-		{
-			bool png = b.Length >= 24 && b[0] == 0x89 && b[1] == (byte)'P' && b[2] == (byte)'N' && b[3] == (byte)'G';
-			if (!png) return new Texture2D (0, 0);
-			return new Texture2D (BigEndian (b, 16), BigEndian (b, 20));
-		}
-
-		static int BigEndian (byte[] b, int i) { return (b[i] << 24) | (b[i + 1] << 16) | (b[i + 2] << 8) | b[i + 3]; }
 	}
 
 	public class Shader : Object

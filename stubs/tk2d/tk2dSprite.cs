@@ -3,8 +3,6 @@ using UnityEngine;
 
 public class tk2dSprite : MonoBehaviour
 {
-	public Color color = Color.white;
-
 	public string CurrentSpriteName { get; private set; }
 
 	public bool SetSprite (string name)

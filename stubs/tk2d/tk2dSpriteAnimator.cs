@@ -1,4 +1,4 @@
-// Stand-in for the 2D toolkit's sprite animator: which clip plays and whether it plays.
+// Stand-in for the 2D toolkit's sprite animator: which clip plays.
 using UnityEngine;
 
 public class tk2dSpriteAnimator : MonoBehaviour
@@ -6,7 +6,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	public string defaultClipName;
 
 	public string CurrentClip { get; private set; }
-	public bool Playing { get; private set; }
 
 	// Plays the current clip again, or the default clip when none was played yet.
 	public void Play ()
@@ -17,11 +16,9 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	public void Play (string name)
 	{
 		CurrentClip = name;
-		Playing = true;
 	}
 
 	public void StopAndResetFrame ()
 	{
-		Playing = false;
 	}
 }
