@@ -237,6 +237,8 @@ public class LevelTests : GameTest
 		// At the hedgehog, where the camera wakes the tree guns.
 		Put (8, 0);
 		Wait (1.8f);
+		// Half way over, the swinging saw is off to one side of its pivot.
+		float side = turning[1].position.x - turning[1].parent.position.x;
 		Assert.Equal (14, Object.FindObjectsOfType<BulletTreeGun> ().Length);
 		Wait (0.4f);
 		for (int i = 0; i < at.Length; i++)
@@ -244,7 +246,10 @@ public class LevelTests : GameTest
 		int lives = CM.totalLife;
 		Assert.True (lives < 6);
 		Put (56, 0);
-		Wait (2);
+		Wait (1.3f);
+		// On its way back it comes down on that same side.
+		Assert.True (side * (turning[1].position.x - turning[1].parent.position.x) > 0);
+		Wait (0.7f);
 		Assert.True (CM.totalLife < lives);
 		// Under the lines of the second spider, the block and the saw, on the platform, then at the beam to fire.
 		foreach (float x in new[] { 31f, 37, 43, 64, 69 }) {
@@ -260,6 +265,12 @@ public class LevelTests : GameTest
 		Wait (1);
 		for (int i = 0; i < ys.Length; i++)
 			Assert.True (falling[i].position.y < ys[i] - 0.5f, falling[i].name);
+		// Back on the platform, it keeps sinking while he stays on it, after he has come to rest too.
+		Put (64, falling[3].position.y + 0.35f);
+		Wait (0.6f);
+		float sunk = falling[3].position.y;
+		Wait (1);
+		Assert.True (falling[3].position.y < sunk - 0.5f);
 	}
 
 	[Fact]

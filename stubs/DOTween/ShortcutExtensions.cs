@@ -147,6 +147,12 @@ namespace DG.Tweening
 			return Setup (t, target, duration);
 		}
 
+		// Fast rotation takes the short way round a change beyond ±180; a change of exactly ±180 keeps its sign.
+		static float Fast (float change)
+		{
+			return Math.Abs (change) > 180 ? Mathf.Repeat (change + 180, 360) - 180 : change;
+		}
+
 		// A tween from the value read at start to endValue, on every axis (axis -1) or on one.
 		static T Vector<T> (T t, Transform target, float duration, Func<Vector3> get, Action<Vector3> set, Vector3 endValue, int axis, RotateMode? rotate = null) where T : Tweener
 		{
@@ -155,7 +161,7 @@ namespace DG.Tweening
 				from = get ();
 				change = t.isRelative ? endValue : endValue - from;
 				if (rotate == RotateMode.Fast && !t.isRelative) {
-					change = new Vector3 (Mathf.Repeat (change.x + 180, 360) - 180, Mathf.Repeat (change.y + 180, 360) - 180, Mathf.Repeat (change.z + 180, 360) - 180);
+					change = new Vector3 (Fast (change.x), Fast (change.y), Fast (change.z));
 				}
 			};
 			t.apply = (e, n) => {

@@ -45,9 +45,9 @@ namespace UnityEngine
 			return false;
 		}
 
-		static bool Overlap (Box a, Box b)
+		static bool Overlap (Box a, Box b, float skin = 0f)
 		{
-			return a.minX < b.maxX && b.minX < a.maxX && a.minY < b.maxY && b.minY < a.maxY;
+			return a.minX < b.maxX + skin && b.minX < a.maxX + skin && a.minY < b.maxY + skin && b.minY < a.maxY + skin;
 		}
 
 		// Sends OnTriggerExit2D for pairs whose collider went away (disabled, deactivated, destroyed).
@@ -201,6 +201,9 @@ namespace UnityEngine
 			foreach (int i in mine) boxes[i] = new Box (cols[i].bounds);
 		}
 
+		// Boxes that touch within this contact skin count as overlapping for triggers.
+		const float SKIN = 0.01f;
+
 		static void Triggers ()
 		{
 			List<Collider2D> live = LiveColliders ();
@@ -215,10 +218,10 @@ namespace UnityEngine
 				int i = order[oi];
 				for (int oj = oi + 1; oj < n; oj++) {
 					int j = order[oj];
-					if (b[j].minX >= b[i].maxX) break;
+					if (b[j].minX >= b[i].maxX + SKIN) break;
 					Collider2D ci = live[i], cj = live[j];
 					if (!ci.isTrigger && !cj.isTrigger) continue;
-					if (!Overlap (b[i], b[j]) || SameBody (ci, cj)) continue;
+					if (!Overlap (b[i], b[j], SKIN) || SameBody (ci, cj)) continue;
 					if (ci.instanceId > cj.instanceId) { Collider2D tmp = ci; ci = cj; cj = tmp; }
 					now[Key (ci, cj)] = (ci, cj);
 				}
