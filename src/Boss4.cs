@@ -248,9 +248,9 @@ public class Boss4 : EnemyBase
 	}
 	public void EndGame()
 	{
-		// The true argument completes tweens before killing them, so pending callbacks such as
-		// bullet impacts run right away.
-		DOTween.KillAll(true);
+		// The false argument kills tweens without completing them, so pending callbacks such as
+		// bullet impacts never run.
+		DOTween.KillAll(false);
 		StopAllCoroutines();
 		ControllerManager.Instance.EndLevel();
 	}

@@ -486,8 +486,8 @@ public class Boss5 : EnemyBase
 			isDie = true;
 			SetAnimationState(0, deathAnimation, false);
 			ActiveMotorPlatform();
-			// EndGame kills all tweens with completion. The 2 s sequence below is created after
-			// that call, so it still runs.
+			// EndGame kills all tweens. The 2 s sequence below is created after that call, so it
+			// still runs.
 			EndGame();
 			DOTween.Sequence().AppendInterval(2f).AppendCallback(delegate
 			{
@@ -516,9 +516,9 @@ public class Boss5 : EnemyBase
 
 	public void EndGame()
 	{
-		// Completing every tween also fires their callbacks. Pending shot callbacks may therefore
-		// still spawn bullets or start the next phase.
-		DOTween.KillAll(true);
+		// Killing every tween without completing it drops pending shot callbacks, so no bullet
+		// spawns and no phase starts after death.
+		DOTween.KillAll(false);
 		StopAllCoroutines();
 		SingletonGame<ControllerManager>.Instance.EndLevel();
 	}

@@ -342,9 +342,9 @@ public class BossTenshinhan : EnemyBase
 
     public void EndGame()
     {
-        // Passing true completes every running tween before killing it, which also ends the boss's
-        // pending attack sequences.
-        DOTween.KillAll(true);
+        // Passing false kills every running tween without completing it, so the boss's pending
+        // attack sequences and paths fire no callbacks.
+        DOTween.KillAll(false);
         StopAllCoroutines();
         ControllerManager.Instance.EndLevel();
     }

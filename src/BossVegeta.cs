@@ -536,9 +536,9 @@ public class BossVegeta : EnemyBase
 
     public void EndGame()
     {
-        // Passing true completes running tweens before killing them. This stops every pending shot
-        // and path, not only this boss's.
-        DOTween.KillAll(true);
+        // Passing false kills running tweens without completing them. This stops every pending shot
+        // and path, not only this boss's, before its callback fires.
+        DOTween.KillAll(false);
         StopAllCoroutines();
         Rooster.SingletonGame<ControllerManager>.Instance.EndLevel();
     }

@@ -36,6 +36,7 @@ public class BulletBase : MonoBehaviour {
 		collider2D.isTrigger = true;
 		rigid2D.gravityScale = (0f);
 		rigid2D.isKinematic = true;
+		shootType = EnemyShootType.ShootStraight;
 	}
 
 	/// <summary>
@@ -46,6 +47,7 @@ public class BulletBase : MonoBehaviour {
 		collider2D.isTrigger = false;
 		rigid2D.gravityScale = (1f);
 		rigid2D.isKinematic = false;
+		shootType = EnemyShootType.ShootCannon;
 	}
 
 	public void StoneType(EnemyShootType shootType)
@@ -53,8 +55,8 @@ public class BulletBase : MonoBehaviour {
 		collider2D.isTrigger = false;
 		rigid2D.gravityScale = (1f);
 		rigid2D.isKinematic = false;
-		// Only StoneType sets shootType here; Stone bullets then survive hitting obstacles and
-		// rely on the timed despawn.
+		// Each type sets shootType; Stone bullets then survive hitting obstacles and rely on the
+		// timed despawn.
 		this.shootType = shootType;
 	}
 
@@ -62,6 +64,7 @@ public class BulletBase : MonoBehaviour {
 		collider2D.isTrigger = true;
 		rigid2D.gravityScale = 0f;
 		rigid2D.isKinematic = true;
+		shootType = EnemyShootType.ShootFollow;
 	}
 
 	public virtual void OnEnable(){}

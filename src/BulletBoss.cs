@@ -79,6 +79,7 @@ public class BulletBoss : BulletBase {
 		if(col.CompareTag(Tags.UNTAGGED))
 		{
 			PoolUtils.Spawn(Constants.ExplosionArrs[UnityEngine.Random.Range(0,Constants.ExplosionArrs.Length)], bulletTrans.position, Quaternion.identity);
+			DG.Tweening.DOTween.Kill(bulletTrans);
 			DestroyBullet();
 		}
 	}

@@ -15,6 +15,7 @@ public class PopupConfirm : SingletonGame<PopupConfirm>
     public GameObject fade;
     private Action OnYesActionP;
     private Action OnNoActionP;
+    private Sequence hideSequence;
     /// <summary>
     /// The tween position.
     /// </summary>
@@ -38,6 +39,8 @@ public class PopupConfirm : SingletonGame<PopupConfirm>
     }
     public void Show(string title, string message, Action OnYesAction, Action OnNoAction)
     {
+        if (hideSequence != null)
+            hideSequence.Kill();
         fade.SetActive(true);
         txtTitle.text = title;
         txtMessage.text = message;
@@ -54,7 +57,7 @@ public class PopupConfirm : SingletonGame<PopupConfirm>
         tweenPosition.PlayReverse();
 		// The fade layer stays on for the length of the position tween, so clicks stay blocked
 		// until the popup is off screen.
-		DOTween.Sequence().AppendInterval(tweenPosition.duration).AppendCallback(delegate {
+		hideSequence = DOTween.Sequence().AppendInterval(tweenPosition.duration).AppendCallback(delegate {
 			fade.SetActive(false);
 		});
     }

@@ -368,8 +368,8 @@ public class Songoku : CharacterBase
 			if (col.transform.parent != null && col.transform.parent.GetComponent (typeof(EnemyAI))) {
 				EnemyAI enemy = col.transform.parent.GetComponent<EnemyAI> ();
 				Hurt ();
-			} else if (col.GetComponent (typeof(BossAI))) {
-				BossAI boss = col.transform.parent.GetComponent<BossAI> ();
+			} else if (col.GetComponent (typeof(BossAI)) || col.transform.parent != null && col.transform.parent.GetComponent (typeof(BossAI))) {
+				BossAI boss = col.GetComponent<BossAI> () ? col.GetComponent<BossAI> () : col.transform.parent.GetComponent<BossAI> ();
 				Hurt ();
 			}
 		} else if (col.CompareTag (Tags.TRAP) || col.CompareTag(EncryptManager.decode("Nx0MXigKMRcBAQU="))) {
@@ -399,6 +399,7 @@ public class Songoku : CharacterBase
 					StartCoroutine (EncryptManager.decode ("MwMMVwQWPwshAQE="));
 					DOTween.Sequence ().AppendInterval (1f).AppendCallback (() => {
 						StopCoroutine (EncryptManager.decode ("MwMMVwQWPwshAQE="));
+						meshRenderer.enabled = true;
 					});
 				} else {
 					Death ();

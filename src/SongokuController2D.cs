@@ -107,12 +107,12 @@ public class SongokuController2D : MonoBehaviour
 				_motor.normalizedXMovement = 0;
 			}
 
-			if (left || Input.GetKeyDown(KeyCode.LeftArrow))
+			if (left || Input.GetKey(KeyCode.LeftArrow))
 			{
 				_motor.normalizedXMovement = -1f;
 				downWall = false;
 			}
-			else if (right || Input.GetKeyDown(KeyCode.RightArrow))
+			else if (right || Input.GetKey(KeyCode.RightArrow))
 			{
 				_motor.normalizedXMovement = 1f;
 				downWall = false;
@@ -195,6 +195,8 @@ public class SongokuController2D : MonoBehaviour
 		_motor.normalizedXMovement = 0;
 		left = false;
 		right = false;
+		up = false;
+		isJumping = false;
 	}
 
 	public void RunController () {

@@ -31,9 +31,9 @@ public class TrapPlatformDrop : TrapBase
 				rigid2D.isKinematic = false;
 				collider2D.enabled = false;
 				rigid2D.gravityScale = 1;
-				// After 4 seconds the platform is made kinematic again and stopped, its collider is
-				// turned back on and it returns to its Start position.
-				DOTween.Sequence ().AppendInterval (4).AppendCallback (delegate() {
+				// After timeAppear seconds the platform is made kinematic again and stopped, its
+				// collider is turned back on and it returns to its Start position.
+				DOTween.Sequence ().AppendInterval (timeAppear).AppendCallback (delegate() {
 					rigid2D.isKinematic = true;
 					rigid2D.velocity = Vector2.zero;
 					collider2D.enabled = true;

@@ -25,11 +25,11 @@ public class TrapToEnemy : MonoBehaviour {
 
 	public void Action()
 	{
-		// With farFall at zero the object is destroyed, but the tween below still starts in the
-		// same frame.
+		// With farFall at zero the object is destroyed and no tween starts.
 		if(farFall == 0f)
 		{
 			Destroy(gameObject);
+			return;
 		}
 		GetComponent<Collider2D>().enabled = false;
 		// Duration grows with distance, e.g. farFall 10 gives a 1.5 s jump with a height of 5.

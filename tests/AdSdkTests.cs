@@ -53,6 +53,15 @@ public class AdSdkTests : GameTest
 		Assert.True (Logged (LogType.VIEW_LOG, "ad-1") && Logged (LogType.VIEW_LOG, "ad-2"));
 		Assert.True (Logged (LogType.CLICK_LOG, "ad-2"));
 		Assert.Contains ("Application.OpenURL", Out);
+
+		// A second ad request before the first answer: the banner goes on from its stored place, one game each change.
+		Load (MENU);
+		Get<RoosterAdManager> ().LoadAd ();
+		Wait (0.5f);
+		banner = Host.Find ("Banner").GetComponent<ItemAd> ();
+		Assert.Equal ("ad-1", banner.gameAd._id);
+		Wait (5);
+		Assert.Equal ("ad-2", banner.gameAd._id);
 	}
 
 	[Fact]

@@ -1,4 +1,4 @@
-// Tests of the boss levels: a killed boss gives its stars and the next world, the world-3 boss's anchor cycle, the world-2 boss's moves.
+// Tests of the boss levels: a killed boss gives its stars and the next world, boss blows and path shots, the world-3 boss's anchor cycle, the world-2 boss's moves.
 using System.Collections.Generic;
 using System.Linq;
 using Rooster;
@@ -31,6 +31,8 @@ public class BossTests : GameTest
 		UIMainManager ui = UIMainManager.Instance;
 		PopupFinishBoss popup = ui.popupFinishBoss.GetComponent<PopupFinishBoss> ();
 		Wait (1.3f);
+		// No shot that was pending at death fires after it.
+		Assert.Empty (Object.FindObjectsOfType<BulletBoss> ());
 		Assert.False (ui.popupFinishBoss.activeSelf, "stars popup before 2 s");
 		Wait (0.3f);
 		Assert.True (ui.popupFinishBoss.activeSelf);
@@ -44,6 +46,31 @@ public class BossTests : GameTest
 		Assert.True (ui.popupVictory.activeSelf);
 		Assert.False (ui.popupDefeat.activeSelf, "defeat popup");
 		Assert.Equal (world + 1, GameSharedPref.GetMaxWorld ());
+	}
+
+	[Fact]
+	public void A_melee_box_under_a_boss_hurts_and_a_path_shot_stopped_by_a_wall_leaves_its_next_use_alone ()
+	{
+		StartLevel (2, 7);
+		BossPicollo boss = LevelManager.Instance.BossPicollo;
+		Transform goku = ControllerManager.GetSongoku ().transform;
+		int lives = ControllerManager.Instance.totalLife;
+		GameObject fist = new GameObject ("fist");
+		fist.tag = Tags.BULLET_FIGHTING;
+		fist.transform.parent = boss.transform;
+		fist.transform.position = goku.position;
+		fist.AddComponent<BoxCollider2D> ().isTrigger = true;
+		Wait (0.1f);
+		Assert.True (ControllerManager.Instance.totalLife < lives);
+
+		BulletBoss shot = PoolUtils.Spawn<BulletBoss> (D ("OC0YQg0BAicBBwYvM0sECRUS"), new Vector3 (-8, 8, 0), Quaternion.identity);
+		shot.MovePath (10);
+		Wait (0.1f);
+		shot.OnTriggerEnter2D (Host.Find ("ceiling").GetComponent<Collider2D> ());
+		Assert.Same (shot, PoolUtils.Spawn<BulletBoss> (D ("OC0YQg0BAicBBwYvM0sECRUS"), new Vector3 (-8, 8, 0), Quaternion.identity));
+		Wait (1);
+		Assert.True (shot.gameObject.activeSelf);
+		Assert.Equal (new Vector3 (-8, 8, 0), shot.transform.position);
 	}
 
 	[Fact]

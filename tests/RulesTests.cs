@@ -190,5 +190,8 @@ public class RulesTests : GameTest
 		Assert.Equal (3, PlayerPrefs.GetInt (key));
 		Assert.Equal ("a", banner.GetAdDisplay ()._id);
 		Assert.Equal (1, PlayerPrefs.GetInt (key));
+		// An empty list from the server shows no game.
+		manager.gameList = new List<GameAd> ();
+		Assert.Null (banner.GetAdDisplay ());
 	}
 }

@@ -28,10 +28,10 @@ namespace Rooster{
 
 		public GameAd GetAdDisplay () {
 
-			if (SingletonGame<RoosterAdManager>.Instance.gameList == null) {
+			if (SingletonGame<RoosterAdManager>.Instance.gameList == null || SingletonGame<RoosterAdManager>.Instance.gameList.Count == 0) {
 				return null;
 			}
-			// indexAd is always below Count here, because Init and the wrap below keep it there.
+			// indexAd is below Count here, because Init and the wrap below keep it there.
 			GameAd result = SingletonGame<RoosterAdManager>.Instance.gameList[indexAd];
 			indexAd++;
 			// The index is stored before it wraps, so the saved value can equal Count; Init resets
@@ -50,7 +50,7 @@ namespace Rooster{
 			}
 		}
 
-		void Init () {
+		public void Init () {
 			// Stops a running Reload loop so re-enabling never leaves two loops running.
 			StopAllCoroutines ();
 			indexAd = PlayerPrefs.GetInt (EncryptManager.decode("CgEJSxklEg==") + idAd);
@@ -165,7 +165,9 @@ namespace Rooster{
 						texture.mainTexture = www.texture;
 					}
 				}
-				gameAd.textureAdFull = www.texture;
+				if (www.error == null) {
+					gameAd.textureAdFull = www.texture;
+				}
 			}
 		}
 

@@ -133,8 +133,7 @@ namespace Rooster{
 									ItemAd[] items = FindObjectsOfType<ItemAd> ();
 									if (items.Length > 0) {
 										for (int i = 0; i < items.Length; i++) {
-											items [i].LoadAd ();
-											items [i].ReloadAd ();
+											items [i].Init ();
 										}
 									}
 

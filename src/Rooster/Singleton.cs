@@ -44,11 +44,11 @@ namespace Rooster
         #region --Unity Methods
         public virtual void Awake()
         {
-            // Only the second found instance is destroyed; a third or later one stays alive.
+            // Every instance other than Instance destroys itself, so the persistent one is kept.
             T[] objs = FindObjectsOfType<T>();
-            if (objs.Length > 1)
+            if (objs.Length > 1 && Instance != this)
             {
-                Destroy(objs[1].gameObject);
+                Destroy(gameObject);
             }
         }
         #endregion

@@ -43,8 +43,8 @@ namespace Rooster
 		}
 
 		/// <summary>
-		/// With isReload false every running track is stopped first, so only one piece of music
-		/// plays at a time.
+		/// With isReload false every other running track is stopped first, so only one piece of
+		/// music plays at a time.
 		/// </summary>
 		public void PlayMusic(string musicName, bool isReload, bool isLoop)
 		{
@@ -65,7 +65,8 @@ namespace Rooster
 			{
 				foreach (AudioSource music in musicList)
 				{
-					music.Stop();
+					if (music.name != musicName)
+						music.Stop();
 				}
 			}
 
