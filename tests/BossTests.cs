@@ -63,14 +63,16 @@ public class BossTests : GameTest
 		Wait (0.1f);
 		Assert.True (ControllerManager.Instance.totalLife < lives);
 
-		BulletBoss shot = PoolUtils.Spawn<BulletBoss> (D ("OC0YQg0BAicBBwYvM0sECRUS"), new Vector3 (-8, 8, 0), Quaternion.identity);
+		string prefab = D ("OC0YQg0BAicBBwYvM0sECRUS");
+		Vector3 at = new Vector3 (-8, 8, 0);
+		BulletBoss shot = PoolUtils.Spawn<BulletBoss> (prefab, at, Quaternion.identity);
 		shot.MovePath (10);
 		Wait (0.1f);
 		shot.OnTriggerEnter2D (Host.Find ("ceiling").GetComponent<Collider2D> ());
-		Assert.Same (shot, PoolUtils.Spawn<BulletBoss> (D ("OC0YQg0BAicBBwYvM0sECRUS"), new Vector3 (-8, 8, 0), Quaternion.identity));
+		Assert.Same (shot, PoolUtils.Spawn<BulletBoss> (prefab, at, Quaternion.identity));
 		Wait (1);
 		Assert.True (shot.gameObject.activeSelf);
-		Assert.Equal (new Vector3 (-8, 8, 0), shot.transform.position);
+		Assert.Equal (at, shot.transform.position);
 	}
 
 	[Fact]
