@@ -180,7 +180,7 @@ public class Boss5 : EnemyBase
 		for (int a = 1; a <= numberShoot; a++)
 		{
 			// If numberShoot is 0 or less, no callback ever runs and the chain stops here.
-			DOTween.Sequence().AppendInterval(fireRate * (float)a).AppendCallback(delegate
+			DOTween.Sequence().AppendInterval(fireRate * a).AppendCallback(delegate
 			{
 				SoundManager.Instance.PlaySound(EncryptManager.decode("FQoyTxUQFwYF"));
 				SoundManager.Instance.PlaySound(EncryptManager.decode("FwoDcRIPHwkCRQ=="));
@@ -207,7 +207,7 @@ public class Boss5 : EnemyBase
 			enemyTrans.position = GetTempStand().position;
 			for (int a = 1; a <= numberShoot; a++)
 			{
-				DOTween.Sequence().AppendInterval(fireRate * (float)a).AppendCallback(delegate
+				DOTween.Sequence().AppendInterval(fireRate * a).AppendCallback(delegate
 				{
 					SoundManager.Instance.PlaySound(EncryptManager.decode("FQoyTxUQFwYF"));
 					SoundManager.Instance.PlaySound(EncryptManager.decode("FwoDcRIPHwkCRQ=="));
@@ -229,17 +229,17 @@ public class Boss5 : EnemyBase
 	{
 		// The move is a straight two-point path from the current spot to the next spot, played
 		// after a 1 s delay.
-		Vector3[] array = new Vector3[2];
-		array[0] = enemyTrans.position;
-		array[1] = GetTempStand().position;
-		enemyTrans.DOPath(array, 0.5f, PathType.Linear, PathMode.Ignore, 10, Color.green).SetDelay(1f).SetEase(Ease.Linear)
+		Vector3[] paths = new Vector3[2];
+		paths[0] = enemyTrans.position;
+		paths[1] = GetTempStand().position;
+		enemyTrans.DOPath(paths, 0.5f, PathType.Linear, PathMode.Ignore, 10, Color.green).SetDelay(1f).SetEase(Ease.Linear)
 			.OnComplete(delegate
 			{
 				// The left volley only fires. Only the right volley in the loop below counts
 				// shots, so it alone decides when Fly2 begins.
 				for (int a = 1; a <= numberShoot; a++)
 				{
-					DOTween.Sequence().AppendInterval(fireRate * (float)a).AppendCallback(delegate
+					DOTween.Sequence().AppendInterval(fireRate * a).AppendCallback(delegate
 					{
 						SoundManager.Instance.PlaySound(EncryptManager.decode("FQoyTxUQFwYF"));
 						SoundManager.Instance.PlaySound(EncryptManager.decode("FwoDcRIPHwkCRQ=="));
@@ -252,7 +252,7 @@ public class Boss5 : EnemyBase
 				}
 				for (int b = 1; b <= numberShoot; b++)
 				{
-					DOTween.Sequence().AppendInterval(fireRate * (float)b).AppendCallback(delegate
+					DOTween.Sequence().AppendInterval(fireRate * b).AppendCallback(delegate
 					{
 						SoundManager.Instance.PlaySound(EncryptManager.decode("FwoDcRIPHwkCRQ=="));
 						SetAnimationState(1, fireAnimation, false);
@@ -268,7 +268,7 @@ public class Boss5 : EnemyBase
 				}
 				// A helper is summoned only when no EnemyAI is present. If the list is empty,
 				// indexing it fails.
-				if (!UnityEngine.Object.FindObjectOfType<EnemyAI>())
+				if (!FindObjectOfType<EnemyAI>())
 				{
 					PoolUtils.Spawn(enemies[UnityEngine.Random.Range(0, enemies.Count)].transform, standSpawn.position, Quaternion.identity);
 				}
@@ -277,24 +277,24 @@ public class Boss5 : EnemyBase
 
 	public void ActionFly2()
 	{
-		Vector3[] array = new Vector3[2];
-		array[0] = enemyTrans.position;
-		array[1] = GetTempStand().position;
+		Vector3[] paths = new Vector3[2];
+		paths[0] = enemyTrans.position;
+		paths[1] = GetTempStand().position;
 		// FireBoss is switched on here and never switched off in this class.
 		FireBoss.SetActive(true);
-		enemyTrans.DOPath(array, 1f, PathType.Linear, PathMode.Ignore, 10, Color.green).SetDelay(1f).SetEase(Ease.Linear)
+		enemyTrans.DOPath(paths, 1f, PathType.Linear, PathMode.Ignore, 10, Color.green).SetDelay(1f).SetEase(Ease.Linear)
 			.OnComplete(delegate
 			{
 				for (int a = 1; a <= numberShoot; a++)
 				{
-					DOTween.Sequence().AppendInterval(fireRate * (float)a).AppendCallback(delegate
+					DOTween.Sequence().AppendInterval(fireRate * a).AppendCallback(delegate
 					{
 						SoundManager.Instance.PlaySound(EncryptManager.decode("FQoyTxUQFwYF"));
 						SoundManager.Instance.PlaySound(EncryptManager.decode("FwoDcRIPHwkCRQ=="));
 						SetAnimationState(1, fireAnimation, false);
 						BulletBoss bulletBoss = PoolUtils.Spawn<BulletBoss>(skill3, gunTip.position, Quaternion.identity);
 						bulletBoss.transform.localScale = Vector3.one * 2f;
-						Vector3[] array2 = new Vector3[3]
+						Vector3[] pathsBullet = new Vector3[3]
 						{
 							bulletBoss.transform.position,
 							bullet_point.position,
@@ -303,7 +303,7 @@ public class Boss5 : EnemyBase
 						// Duration = bulletSpeed * timeShootFollow * fixedDeltaTime. For example,
 						// 10 * 4 * 0.02 gives 0.8 s. The path bends through bullet_point toward
 						// where the player stood when the shot was fired.
-						bulletBoss.transform.DOPath(array2, bulletSpeed * (float)timeShootFollow * Time.fixedDeltaTime, PathType.CatmullRom, PathMode.TopDown2D).SetEase(Ease.Linear)
+						bulletBoss.transform.DOPath(pathsBullet, bulletSpeed * timeShootFollow * Time.fixedDeltaTime, PathType.CatmullRom, PathMode.TopDown2D).SetEase(Ease.Linear)
 							.OnComplete(delegate
 							{
 								// When the path finishes, an effect spawns where the bullet ends
@@ -325,29 +325,29 @@ public class Boss5 : EnemyBase
 
 	public void ActionFly3()
 	{
-		Vector3[] array = new Vector3[2];
-		array[0] = enemyTrans.position;
-		array[1] = GetTempStand().position;
+		Vector3[] paths = new Vector3[2];
+		paths[0] = enemyTrans.position;
+		paths[1] = GetTempStand().position;
 		FireBoss.SetActive(true);
-		enemyTrans.DOPath(array, 1f, PathType.Linear, PathMode.Ignore, 10, Color.green).SetDelay(1f).SetEase(Ease.Linear)
+		enemyTrans.DOPath(paths, 1f, PathType.Linear, PathMode.Ignore, 10, Color.green).SetDelay(1f).SetEase(Ease.Linear)
 			.OnComplete(delegate
 			{
 				for (int a = 1; a <= numberShoot; a++)
 				{
-					DOTween.Sequence().AppendInterval(fireRate * (float)a).AppendCallback(delegate
+					DOTween.Sequence().AppendInterval(fireRate * a).AppendCallback(delegate
 					{
 						SoundManager.Instance.PlaySound(EncryptManager.decode("FQoyTxUQFwYF"));
 						SoundManager.Instance.PlaySound(EncryptManager.decode("FwoDcRIPHwkCRQ=="));
 						SetAnimationState(1, fireAnimation, false);
 						BulletBoss bulletBoss = PoolUtils.Spawn<BulletBoss>(skill4, gunTip.position, Quaternion.identity);
 						bulletBoss.transform.localScale = Vector3.one * 2f;
-						Vector3[] array2 = new Vector3[3]
+						Vector3[] pathsBullet = new Vector3[3]
 						{
 							bulletBoss.transform.position,
 							bullet_point.position,
 							ControllerManager.GetSongoku().transform.position
 						};
-						bulletBoss.transform.DOPath(array2, bulletSpeed * (float)timeShootFollow * Time.fixedDeltaTime, PathType.CatmullRom, PathMode.TopDown2D).SetEase(Ease.Linear)
+						bulletBoss.transform.DOPath(pathsBullet, bulletSpeed * timeShootFollow * Time.fixedDeltaTime, PathType.CatmullRom, PathMode.TopDown2D).SetEase(Ease.Linear)
 							.OnComplete(delegate
 							{
 								PoolUtils.Spawn(EncryptManager.decode("OCoLSAQHAjgoHQcXVw=="), bulletBoss.transform.position, Quaternion.identity);
@@ -367,11 +367,11 @@ public class Boss5 : EnemyBase
 
 	public void ActionStand2()
 	{
-		Vector3[] array = new Vector3[2];
-		array[0] = enemyTrans.position;
-		array[1] = GetTempStand().position;
+		Vector3[] paths = new Vector3[2];
+		paths[0] = enemyTrans.position;
+		paths[1] = GetTempStand().position;
 		FireBoss.SetActive(true);
-		enemyTrans.DOPath(array, 0.5f, PathType.Linear, PathMode.Ignore, 10, Color.green).SetDelay(1f).SetEase(Ease.Linear)
+		enemyTrans.DOPath(paths, 0.5f, PathType.Linear, PathMode.Ignore, 10, Color.green).SetDelay(1f).SetEase(Ease.Linear)
 			.OnComplete(delegate
 			{
 				SingletonGame<SmoothFollow>.Instance.ShakeCamera(0.5f);
@@ -382,7 +382,7 @@ public class Boss5 : EnemyBase
 				bulletBoss.Move(true, bulletSpeed);
 				BulletBoss bulletBoss2 = PoolUtils.Spawn<BulletBoss>(skill2, gunTip.position, Quaternion.identity);
 				bulletBoss2.Move(false, bulletSpeed);
-				Vector3[] vector = new Vector3[2]
+				Vector3[] flyPoints = new Vector3[2]
 				{
 					fly1.position,
 					fly3.position
@@ -391,19 +391,19 @@ public class Boss5 : EnemyBase
 				// shot fires.
 				for (int a = 1; a <= numberShoot; a++)
 				{
-					Vector3 pos = vector[UnityEngine.Random.Range(0, vector.Length)];
-					DOTween.Sequence().AppendInterval(fireRate * (float)a).AppendCallback(delegate
+					Vector3 pos = flyPoints[UnityEngine.Random.Range(0, flyPoints.Length)];
+					DOTween.Sequence().AppendInterval(fireRate * a).AppendCallback(delegate
 					{
 						SoundManager.Instance.PlaySound(EncryptManager.decode("FwoDcRIPHwkCRQ=="));
 						SetAnimationState(1, fireAnimation, false);
 						BulletBoss bl = PoolUtils.Spawn<BulletBoss>(skill4, pos, Quaternion.identity);
-						Vector3[] array2 = new Vector3[3]
+						Vector3[] pathsBullet = new Vector3[3]
 						{
 							bl.transform.position,
 							bullet_point.position,
 							ControllerManager.GetSongoku().transform.position
 						};
-						bl.transform.DOPath(array2, bulletSpeed * (float)timeShootFollow * Time.fixedDeltaTime, PathType.CatmullRom, PathMode.TopDown2D).SetEase(Ease.Linear)
+						bl.transform.DOPath(pathsBullet, bulletSpeed * timeShootFollow * Time.fixedDeltaTime, PathType.CatmullRom, PathMode.TopDown2D).SetEase(Ease.Linear)
 							.OnComplete(delegate
 							{
 								PoolUtils.Spawn(EncryptManager.decode("OCoLSAQHAjgoHQcXVw=="), bl.transform.position, Quaternion.identity);
@@ -475,12 +475,12 @@ public class Boss5 : EnemyBase
 		{
 			// Every BulletBoss in the scene is returned to the pool, including the hit effects
 			// spawned as BulletBoss.
-			BulletBoss[] array = UnityEngine.Object.FindObjectsOfType<BulletBoss>();
-			if (array.Length > 0)
+			BulletBoss[] bullets = FindObjectsOfType<BulletBoss>();
+			if (bullets.Length > 0)
 			{
-				for (int a = 0; a < array.Length; a++)
+				for (int a = 0; a < bullets.Length; a++)
 				{
-					PoolUtils.Despawn(array[a].transform);
+					PoolUtils.Despawn(bullets[a].transform);
 				}
 			}
 			isDie = true;
@@ -493,7 +493,7 @@ public class Boss5 : EnemyBase
 			{
 				SingletonGame<UIMainManager>.Instance.ShowPopupFinishBoss(numberStar);
 				// The boss object is destroyed only after the reward popup has been shown.
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			});
 		}
 	}
