@@ -90,10 +90,6 @@ public class BossVegeta : EnemyBase
     private bool isHurt = false;
     private bool isDie = false;
 
-    public BossVegeta()
-    {
-    }
-
 
     void Start()
     {
@@ -126,7 +122,7 @@ public class BossVegeta : EnemyBase
             {
                 float point = Random.Range(stand1.position.x, stand3.position.x);
                 // The beam sits at stand1 height, raised by half the boss collider height.
-                UnityEngine.Vector3 fireBeamPos = new UnityEngine.Vector3(point, stand1.position.y + collider2D.size.y / 2f);
+                Vector3 fireBeamPos = new Vector3(point, stand1.position.y + collider2D.size.y / 2f);
                 PoolUtils.Spawn(EncryptManager.decode("OC0ITww5"), fireBeamPos, Quaternion.identity);
                 SingletonGame<LevelManager>.Instance.LimitBeam++;
             }
@@ -211,8 +207,8 @@ public class BossVegeta : EnemyBase
                 SoundManager.Instance.PlaySound(EncryptManager.decode("FQoyTxUQFwYF"));
                 SoundManager.Instance.PlaySound(EncryptManager.decode("FwoDcRIPHwkCRQ=="));
                 SetAnimationState(1, fireAnimation, false);
-                BulletBoss test = PoolUtils.Spawn<BulletBoss>(skill1, gunTip.position, Quaternion.identity);
-                test.Move(FlipFace, bulletSpeed);
+                BulletBoss bullet = PoolUtils.Spawn<BulletBoss>(skill1, gunTip.position, Quaternion.identity);
+                bullet.Move(FlipFace, bulletSpeed);
                 indexCheck++;
                 // The last shot hands over to the next phase. Each later phase waits 1 s before it
                 // moves.
@@ -252,7 +248,7 @@ public class BossVegeta : EnemyBase
 
     public void ActionFly1()
     {
-        UnityEngine.Vector3[] paths = new UnityEngine.Vector3[2];
+        Vector3[] paths = new Vector3[2];
         paths[0] = enemyTrans.position;
         paths[1] = GetTempStand().position;
         // The 1 s delay comes before the 0.5 s linear move to the next anchor. Firing starts only
@@ -269,7 +265,7 @@ public class BossVegeta : EnemyBase
                         SoundManager.Instance.PlaySound(EncryptManager.decode("FQoyTxUQFwYF"));
                         SoundManager.Instance.PlaySound(EncryptManager.decode("FwoDcRIPHwkCRQ=="));
                         SetAnimationState(1, fireAnimation, false);
-                        BulletBoss bullet = PoolUtils.Spawn<BulletBoss>(skill2, new UnityEngine.Vector3(stand1.position.x, stand1.position.y + 1.5f), Quaternion.identity);
+                        BulletBoss bullet = PoolUtils.Spawn<BulletBoss>(skill2, new Vector3(stand1.position.x, stand1.position.y + 1.5f), Quaternion.identity);
                         bullet.Move(false, bulletSpeed);
                     });
                 }
@@ -279,7 +275,7 @@ public class BossVegeta : EnemyBase
                     {
                         SoundManager.Instance.PlaySound(EncryptManager.decode("FwoDcRIPHwkCRQ=="));
                         SetAnimationState(1, fireAnimation, false);
-                        BulletBoss bullet = PoolUtils.Spawn<BulletBoss>(skill2, new UnityEngine.Vector3(stand3.position.x, stand3.position.y + 1.5f), Quaternion.identity);
+                        BulletBoss bullet = PoolUtils.Spawn<BulletBoss>(skill2, new Vector3(stand3.position.x, stand3.position.y + 1.5f), Quaternion.identity);
                         bullet.Move(true, bulletSpeed);
                         indexCheck++;
                         if (indexCheck == numberShoot)
@@ -295,7 +291,7 @@ public class BossVegeta : EnemyBase
 
     public void ActionFly2()
     {
-        UnityEngine.Vector3[] paths = new UnityEngine.Vector3[2];
+        Vector3[] paths = new Vector3[2];
         paths[0] = enemyTrans.position;
         paths[1] = GetTempStand().position;
         // FireBoss is switched on for the flying and stand2 phases and is never switched off here.
@@ -313,8 +309,8 @@ public class BossVegeta : EnemyBase
                         // Homing shot, doubled in size, that curves through bullet_point to the
                         // player.
                         BulletBoss bullet = PoolUtils.Spawn<BulletBoss>(skill3, gunTip.position, Quaternion.identity);
-                        bullet.transform.localScale = UnityEngine.Vector3.one * 2;
-                        UnityEngine.Vector3[] pathsBullet = new UnityEngine.Vector3[3];
+                        bullet.transform.localScale = Vector3.one * 2;
+                        Vector3[] pathsBullet = new Vector3[3];
                         pathsBullet[0] = bullet.transform.position;
                         pathsBullet[1] = bullet_point.position;
                         // The player position is read once at fire time, so the shot flies to
@@ -345,7 +341,7 @@ public class BossVegeta : EnemyBase
 
     public void ActionFly3()
     {
-        UnityEngine.Vector3[] paths = new UnityEngine.Vector3[2];
+        Vector3[] paths = new Vector3[2];
         paths[0] = enemyTrans.position;
         paths[1] = GetTempStand().position;
         FireBoss.SetActive(true);
@@ -360,8 +356,8 @@ public class BossVegeta : EnemyBase
                         SoundManager.Instance.PlaySound(EncryptManager.decode("FwoDcRIPHwkCRQ=="));
                         SetAnimationState(1, fireAnimation, false);
                         BulletBoss bullet = PoolUtils.Spawn<BulletBoss>(skill4, gunTip.position, Quaternion.identity);
-                        bullet.transform.localScale = UnityEngine.Vector3.one * 2;
-                        UnityEngine.Vector3[] pathsBullet = new UnityEngine.Vector3[3];
+                        bullet.transform.localScale = Vector3.one * 2;
+                        Vector3[] pathsBullet = new Vector3[3];
                         pathsBullet[0] = bullet.transform.position;
                         pathsBullet[1] = bullet_point.position;
                         pathsBullet[2] = ControllerManager.GetSongoku().transform.position;
@@ -386,7 +382,7 @@ public class BossVegeta : EnemyBase
 
     public void ActionStand2()
     {
-        UnityEngine.Vector3[] paths = new UnityEngine.Vector3[2];
+        Vector3[] paths = new Vector3[2];
         paths[0] = enemyTrans.position;
         paths[1] = GetTempStand().position;
         FireBoss.SetActive(true);
@@ -398,23 +394,23 @@ public class BossVegeta : EnemyBase
                 SoundManager.Instance.PlaySound(EncryptManager.decode("FwoDcRIPHwkCRQ=="));
                 SetAnimationState(1, fireAnimation, false);
                 // Two side shots from the same point, one moving each way.
-                BulletBoss test = PoolUtils.Spawn<BulletBoss>(skill2, gunTip.position, Quaternion.identity);
-                test.Move(true, bulletSpeed);
-                BulletBoss test1 = PoolUtils.Spawn<BulletBoss>(skill2, gunTip.position, Quaternion.identity);
-                test1.Move(false, bulletSpeed);
+                BulletBoss bulletRight = PoolUtils.Spawn<BulletBoss>(skill2, gunTip.position, Quaternion.identity);
+                bulletRight.Move(true, bulletSpeed);
+                BulletBoss bulletLeft = PoolUtils.Spawn<BulletBoss>(skill2, gunTip.position, Quaternion.identity);
+                bulletLeft.Move(false, bulletSpeed);
 
-                UnityEngine.Vector3[] PointStand1s = { fly1.position, fly3.position };
+                Vector3[] flyPoints = { fly1.position, fly3.position };
                 for (int x = 1; x <= numberShoot; x++)
                 {
                     // The spawn point is picked before the closure is created, so each shot gets
                     // its own random choice of fly1 or fly3.
-                    UnityEngine.Vector3 pos = PointStand1s[Random.Range(0, PointStand1s.Length)];
+                    Vector3 pos = flyPoints[Random.Range(0, flyPoints.Length)];
                     DOTween.Sequence().AppendInterval(fireRate * x).AppendCallback(() =>
                     {
                         SoundManager.Instance.PlaySound(EncryptManager.decode("FwoDcRIPHwkCRQ=="));
                         SetAnimationState(1, fireAnimation, false);
                         BulletBoss bullet = PoolUtils.Spawn<BulletBoss>(skill4, pos, Quaternion.identity);
-                        UnityEngine.Vector3[] pathsBullet = new UnityEngine.Vector3[3];
+                        Vector3[] pathsBullet = new Vector3[3];
                         pathsBullet[0] = bullet.transform.position;
                         pathsBullet[1] = bullet_point.position;
                         pathsBullet[2] = ControllerManager.GetSongoku().transform.position;
@@ -445,13 +441,13 @@ public class BossVegeta : EnemyBase
         FlipFaceAsisX(false);
         // Mirrors the muzzle to the side the boss faces. The magnitude 0.51 must match in
         // FlipRight.
-        gunTip.localPosition = new UnityEngine.Vector3(-0.51f, gunTip.localPosition.y);
+        gunTip.localPosition = new Vector3(-0.51f, gunTip.localPosition.y);
     }
 
     private void FlipRight()
     {
         FlipFaceAsisX(true);
-        gunTip.localPosition = new UnityEngine.Vector3(0.51f, gunTip.localPosition.y);
+        gunTip.localPosition = new Vector3(0.51f, gunTip.localPosition.y);
     }
 
     /// <summary>
@@ -540,6 +536,6 @@ public class BossVegeta : EnemyBase
         // and path, not only this boss's, before its callback fires.
         DOTween.KillAll(false);
         StopAllCoroutines();
-        Rooster.SingletonGame<ControllerManager>.Instance.EndLevel();
+        SingletonGame<ControllerManager>.Instance.EndLevel();
     }
 }
