@@ -145,14 +145,14 @@ public class Boss4 : EnemyBase
 			DOTween.Sequence().AppendInterval(i * 0.5f + 0.5f).AppendCallback(() =>
 			{
 				SetAnimationState(1, fireAnimation, false);
-				var trans = PoolUtils.Spawn<BulletBoss>(EncryptManager.decode("OC0YQg0BAjgsGwYBUA=="), gunTip.position, Quaternion.identity);
+				var bullet = PoolUtils.Spawn<BulletBoss>(EncryptManager.decode("OC0YQg0BAjgsGwYBUA=="), gunTip.position, Quaternion.identity);
 				// The tween duration is bulletSpeed * 5 * fixedDeltaTime, so a larger bulletSpeed
 				// makes the shot slower. For example, with bulletSpeed 10 and a 0.02 fixed step,
 				// the shot takes 1 second.
-				trans.transform.DOMove(new Vector3(ControllerManager.GetSongoku().transform.position.x, ControllerManager.GetSongoku().transform.position.y + 0.2f), bulletSpeed * 5 * Time.fixedDeltaTime).OnComplete(() =>
+				bullet.transform.DOMove(new Vector3(ControllerManager.GetSongoku().transform.position.x, ControllerManager.GetSongoku().transform.position.y + 0.2f), bulletSpeed * 5 * Time.fixedDeltaTime).OnComplete(() =>
 				{
-                    PoolUtils.Spawn(EncryptManager.decode("OCoLSAQHAjgoHQcXVw=="), trans.transform.position, Quaternion.identity);
-					trans.DestroyBullet();
+                    PoolUtils.Spawn(EncryptManager.decode("OCoLSAQHAjgoHQcXVw=="), bullet.transform.position, Quaternion.identity);
+					bullet.DestroyBullet();
 				});
 			});
 		}
@@ -161,10 +161,10 @@ public class Boss4 : EnemyBase
 	{
 		SetAnimationState(1, fireAnimation, false);
 		// pointGrass needs two entries; the two ground shots travel in opposite directions.
-		var trans = Rooster.PoolUtils.Spawn<BulletBoss>(EncryptManager.decode("OC0YQg0BAjgsGwYBVg=="), pointGrass[0].position, Quaternion.identity);
-		trans.Move(true, bulletSpeed);
-		var trans1 = Rooster.PoolUtils.Spawn<BulletBoss>(EncryptManager.decode("OC0YQg0BAjgsGwYBVg=="), pointGrass[1].position, Quaternion.identity);
-		trans1.Move(false, bulletSpeed);
+		var bulletRight = PoolUtils.Spawn<BulletBoss>(EncryptManager.decode("OC0YQg0BAjgsGwYBVg=="), pointGrass[0].position, Quaternion.identity);
+		bulletRight.Move(true, bulletSpeed);
+		var bulletLeft = PoolUtils.Spawn<BulletBoss>(EncryptManager.decode("OC0YQg0BAjgsGwYBVg=="), pointGrass[1].position, Quaternion.identity);
+		bulletLeft.Move(false, bulletSpeed);
 	}
 	private void FlipLeft()
 	{
@@ -210,12 +210,12 @@ public class Boss4 : EnemyBase
 		// again.
 		if(!isDie)
 		{
-			var bosss = FindObjectsOfType<BulletBoss>();
-			if (bosss.Length > 0)
+			var bullets = FindObjectsOfType<BulletBoss>();
+			if (bullets.Length > 0)
 			{
-				for (int i = 0; i < bosss.Length; i++)
+				for (int i = 0; i < bullets.Length; i++)
 				{
-					PoolUtils.Despawn(bosss[i].transform);
+					PoolUtils.Despawn(bullets[i].transform);
 				}
 			}
 			isDie = true;
