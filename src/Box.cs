@@ -44,7 +44,7 @@ public class Box : ItemBase
 			particle.GetComponent<tk2dSprite> ().SetSprite (prefix + "_" + id);
 			Rigidbody2D rigid = particle.GetComponent<Rigidbody2D> ();
 			int valX = UnityEngine.Random.Range (0, 100);
-			rigid.AddForce (new Vector2 (valX * (i > 1 ? 1 : -1), (float)UnityEngine.Random.Range (450, 550)));
+			rigid.AddForce (new Vector2 (valX * (i > 1 ? 1 : -1), UnityEngine.Random.Range (450, 550)));
 			rigid.AddTorque (125);
 			// AddForce applies on the next physics step, so this starting velocity is added to it
 			// rather than replaced.
@@ -58,20 +58,20 @@ public class Box : ItemBase
 		// Rewards spawn 0.1 above the box and scatter through Drop.
 		if (rewardCoin > 0) {
 			for (int i = 0; i < rewardCoin; i++) {
-				Coin goku = PoolUtils.Spawn<Coin> (EncryptManager.decode ("OCwCRw8XNAoWKQ=="), new Vector3 (itemTrans.position.x, itemTrans.position.y + 0.1f), Quaternion.identity);
-				goku.Drop ();
+				Coin coin = PoolUtils.Spawn<Coin> (EncryptManager.decode ("OCwCRw8XNAoWKQ=="), new Vector3 (itemTrans.position.x, itemTrans.position.y + 0.1f), Quaternion.identity);
+				coin.Drop ();
 			}
 		}
 		if (rewardBeam > 0) {
 			for (int i = 0; i < rewardBeam; i++) {
-				Beam goku = PoolUtils.Spawn<Beam> (EncryptManager.decode ("OC0ITwwmGR0z"), new Vector3 (itemTrans.position.x, itemTrans.position.y + 0.1f), Quaternion.identity);
-				goku.Drop ();
+				Beam beam = PoolUtils.Spawn<Beam> (EncryptManager.decode ("OC0ITwwmGR0z"), new Vector3 (itemTrans.position.x, itemTrans.position.y + 0.1f), Quaternion.identity);
+				beam.Drop ();
 			}
 		}
 		if (rewardLife > 0) {
 			for (int i = 0; i < rewardLife; i++) {
-				Life goku = PoolUtils.Spawn<Life> (EncryptManager.decode ("OCMESAQmGR0z"), new Vector3 (itemTrans.position.x, itemTrans.position.y + 0.1f), Quaternion.identity);
-				goku.Drop ();
+				Life life = PoolUtils.Spawn<Life> (EncryptManager.decode ("OCMESAQmGR0z"), new Vector3 (itemTrans.position.x, itemTrans.position.y + 0.1f), Quaternion.identity);
+				life.Drop ();
 			}
 		}
 		gameObject.SetActive (false);

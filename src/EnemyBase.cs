@@ -135,9 +135,9 @@ public class EnemyBase : MonoBehaviour
 		{
 			for(int i = 0; i < rewardCoin; i++)
 			{
-				var temp = Rooster.PoolUtils.Spawn<Coin>(EncryptManager.decode("OCwCRw8XNAoWKQ=="),
+				var coin = Rooster.PoolUtils.Spawn<Coin>(EncryptManager.decode("OCwCRw8XNAoWKQ=="),
 					new Vector3(enemyTrans.position.x, enemyTrans.position.y + 0.6f), Quaternion.identity);
-				temp.Drop();
+				coin.Drop();
 			}
 		}
 
@@ -145,9 +145,9 @@ public class EnemyBase : MonoBehaviour
 		{
 			for(int i = 0; i < rewardBeam; i++)
 			{
-				var temp = Rooster.PoolUtils.Spawn<Beam>(EncryptManager.decode("OC0ITwwmGR0z"),
+				var beam = Rooster.PoolUtils.Spawn<Beam>(EncryptManager.decode("OC0ITwwmGR0z"),
 					new Vector3(enemyTrans.position.x, enemyTrans.position.y + 0.6f), Quaternion.identity);
-				temp.Drop();
+				beam.Drop();
 			}
 		}
 
@@ -155,9 +155,9 @@ public class EnemyBase : MonoBehaviour
 		{
 			for(int i = 0; i < rewardLife; i++)
 			{
-				var temp = Rooster.PoolUtils.Spawn<Life>(EncryptManager.decode("OCMESAQmGR0z"),
+				var life = Rooster.PoolUtils.Spawn<Life>(EncryptManager.decode("OCMESAQmGR0z"),
 					new Vector3(enemyTrans.position.x, enemyTrans.position.y + 0.6f), Quaternion.identity);
-				temp.Drop();
+				life.Drop();
 			}
 		}
 	}
