@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using DG.Tweening;
 using Holoville.HOTween;
-using HOTween = DG.Tweening.DOTween;
 
 public class TrapHedgehog : TrapBase
 {
@@ -30,7 +29,7 @@ public class TrapHedgehog : TrapBase
 	{
 		anim = GetComponent<tk2dSpriteAnimator> ();
 
-		HOTween.Sequence ().AppendInterval (timeStart).AppendCallback (() => {
+		DOTween.Sequence ().AppendInterval (timeStart).AppendCallback (() => {
 			StartCoroutine (EncryptManager.decode ("Nx0MXiAQAgQNHw=="));
 		});
 		Idle ();
@@ -57,7 +56,7 @@ public class TrapHedgehog : TrapBase
 				});
 			}
 			// isPlay blocks a new attack until Idle clears it half a timeAttack later.
-			HOTween.Sequence ().AppendInterval (timeAttack / 2).AppendCallback (() => {
+			DOTween.Sequence ().AppendInterval (timeAttack / 2).AppendCallback (() => {
 				Idle ();
 			});
 			isPlay = true;

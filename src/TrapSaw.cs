@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using HOTween = DG.Tweening.DOTween;
 
 public class TrapSaw : TrapBase
 {
@@ -20,12 +19,12 @@ public class TrapSaw : TrapBase
 	// Use this for initialization
 	void Start ()
 	{
-		HOTween.Sequence ().AppendInterval (timeStart).AppendCallback (() => {
+		DOTween.Sequence ().AppendInterval (timeStart).AppendCallback (() => {
 			if (speed > 0) {
 				// Path points are offsets from the saw's position, and Yoyo runs it back and forth
 				// forever.
 				tweener = itemTrans.DOPath (path.Points, speed, PathType.Linear, PathMode.TopDown2D).SetRelative (true).SetEase (easyType).SetLoops (-1, LoopType.Yoyo);
-				HOTween.Sequence ().AppendInterval (timeStart).AppendCallback (() => {
+				DOTween.Sequence ().AppendInterval (timeStart).AppendCallback (() => {
 					TweenInit ();
 				});
 			}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HOTween = DG.Tweening.DOTween;
 using DG.Tweening;
 
 public class TrapSawRotation : TrapBase
@@ -12,8 +11,8 @@ public class TrapSawRotation : TrapBase
 	// Use this for initialization
 	void Start ()
 	{
-		HOTween.Sequence ().AppendInterval (timeStart).AppendCallback (() => {
-			Sequence seq = HOTween.Sequence ();
+		DOTween.Sequence ().AppendInterval (timeStart).AppendCallback (() => {
+			Sequence seq = DOTween.Sequence ();
 			// Swings to 180 and back to 0, each leg waiting timeDelay and then lasting
 			// timeRotation; the pair repeats forever.
 			seq.Append (itemTrans.DORotate (new Vector3 (0, 0, 180), timeRotation, RotateMode.Fast).SetDelay (timeDelay)).Append (itemTrans.DORotate (new Vector3 (0, 0, 0), timeRotation, RotateMode.Fast).SetDelay (timeDelay)).SetLoops (-1, LoopType.Restart);

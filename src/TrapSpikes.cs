@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using HOTween = DG.Tweening.DOTween;
 
 public class TrapSpikes : TrapBase
 {
@@ -26,13 +25,13 @@ public class TrapSpikes : TrapBase
 			return;
 		}
 		if (IsMove) {
-			HOTween.Sequence ().AppendInterval (timeStart).AppendCallback (() => {
-				seq = HOTween.Sequence ();
+			DOTween.Sequence ().AppendInterval (timeStart).AppendCallback (() => {
+				seq = DOTween.Sequence ();
 				// CatmullRom curves smoothly through the points, which are relative offsets, and
 				// the path loops back and forth.
 				seq.Append (itemTrans.DOPath (path.Points, speed, PathType.CatmullRom, PathMode.TopDown2D).SetDelay (timeDelay).SetEase (easyType).SetRelative (true)).SetLoops (-1, LoopType.Yoyo);
 
-				HOTween.Sequence ().AppendInterval (timeStart).AppendCallback (() => {
+				DOTween.Sequence ().AppendInterval (timeStart).AppendCallback (() => {
 					SeqInit ();
 				});
 			});

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using Rooster;
 using Holoville.HOTween;
-using HOTween = DG.Tweening.DOTween;
+using DG.Tweening;
 
 public class TrapTreeGun : TrapBase
 {
@@ -72,7 +72,7 @@ public class TrapTreeGun : TrapBase
 	{
 		if (!isPlay) {
 			// Bullets leave 0.2s after the attack animation starts.
-			HOTween.Sequence ().AppendInterval (0.2f).AppendCallback (() => {
+			DOTween.Sequence ().AppendInterval (0.2f).AppendCallback (() => {
 				if (attackType == AttackType.PhysicBulletMultiDirection) {	
 					// i is spread around 0: 3 bullets give -1, 0, 1, and 4 give -2 to 1, so an
 					// even count leans to one side.
@@ -100,7 +100,7 @@ public class TrapTreeGun : TrapBase
 			});
 			anim.Play (prefixAnim + EncryptManager.decode ("PC4ZWgAHHQ=="));
 			// isPlay resets after 0.5s, so a timeAttack shorter than that skips some shots.
-			HOTween.Sequence ().AppendInterval (0.5f).AppendCallback (() => {
+			DOTween.Sequence ().AppendInterval (0.5f).AppendCallback (() => {
 				Idle ();
 			});
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Holoville.HOTween;
-using HOTween = DG.Tweening.DOTween;
+using DG.Tweening;
 
 public class TrapTreeMonster : TrapBase
 {
@@ -46,7 +46,7 @@ public class TrapTreeMonster : TrapBase
 			anim.Play (prefixAnim + EncryptManager.decode ("PC4ZWgAHHQ=="));
 			// The collider is only on for the first half of each timeAttack; Idle turns it off for
 			// the rest.
-			HOTween.Sequence ().AppendInterval (timeAttack / 2).AppendCallback (() => {
+			DOTween.Sequence ().AppendInterval (timeAttack / 2).AppendCallback (() => {
 				Idle ();
 			});
 
