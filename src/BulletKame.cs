@@ -10,7 +10,7 @@ public class BulletKame : BulletBase {
 	void Start()
 	{
 		// Requires a Targetable in the children; without one the Start calls throw.
-		target = GetComponentInChildren<Targetable>() as Targetable;
+		target = GetComponentInChildren<Targetable>();
 		target.AddOnDetectedDelegate(OnDetected);
 		target.AddOnNotDetectedDelegate(OnNotDetected);
 	}

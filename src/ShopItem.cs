@@ -201,7 +201,7 @@ public class ShopItem : MonoBase
             }
 		} else if (type == ShopItemType.Power) {
 			// Integer division: 59 power still counts as two levels, not three.
-			max = (int)(GameSharedPref.GetPower () / 20);
+			max = GameSharedPref.GetPower () / 20;
 			if (max == 6) {
 				maxSprite.SetActive (true);
 			}
@@ -238,7 +238,7 @@ public class ShopItem : MonoBase
 			max = GameSharedPref.GetKame ();
 			return SingletonGame<ShopManager>.Instance.GetSku (type, max);
 		} else if (type == ShopItemType.Power) {
-			max = (int)(GameSharedPref.GetPower () / 20);
+			max = GameSharedPref.GetPower () / 20;
 			return SingletonGame<ShopManager>.Instance.GetSku (type, max);
 		}
 		return string.Empty;
@@ -257,7 +257,7 @@ public class ShopItem : MonoBase
 			max = GameSharedPref.GetKame ();
 			return SingletonGame<ShopManager>.Instance.GetBuyCoin (type, max);
 		} else if (type == ShopItemType.Power) {
-			max = (int)(GameSharedPref.GetPower ()/20);
+			max = GameSharedPref.GetPower ()/20;
 			return SingletonGame<ShopManager>.Instance.GetBuyCoin (type, max);
 		}
         return 0f;
