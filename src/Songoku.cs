@@ -341,7 +341,7 @@ public class Songoku : CharacterBase
 				// enemy's height above its position, plus 0.1. Flagged enemies always damage.
 				// Otherwise the player stomps: the player bounces, and jump input is released
 				// after 0.3 s.
-				if (col.gameObject.transform.position.y + col.bounds.size.y / 1.4f >= base.transform.position.y + 0.1f 
+				if (col.gameObject.transform.position.y + col.bounds.size.y / 1.4f >= transform.position.y + 0.1f 
 					|| enemy.enemyHit || enemy.notDown) {
 					if (!enemy.isDie && !enemy.isSermi) {
 						Hurt ();
@@ -366,10 +366,8 @@ public class Songoku : CharacterBase
 			}
 		} else if (col.CompareTag (Tags.BULLET_FIGHTING)) {
 			if (col.transform.parent != null && col.transform.parent.GetComponent (typeof(EnemyAI))) {
-				EnemyAI enemy = col.transform.parent.GetComponent<EnemyAI> ();
 				Hurt ();
 			} else if (col.GetComponent (typeof(BossAI)) || col.transform.parent != null && col.transform.parent.GetComponent (typeof(BossAI))) {
-				BossAI boss = col.GetComponent<BossAI> () ? col.GetComponent<BossAI> () : col.transform.parent.GetComponent<BossAI> ();
 				Hurt ();
 			}
 		} else if (col.CompareTag (Tags.TRAP) || col.CompareTag(EncryptManager.decode("Nx0MXigKMRcBAQU="))) {
