@@ -2,14 +2,6 @@ using UnityEngine;
 
 public class EnemyFlying : EnemyBase
 {
-	/// <summary>
-	/// A Unity component should not rely on this constructor, since Unity creates components
-	/// itself.
-	/// </summary>
-	public EnemyFlying()
-	{
-	}
-
 	public void Hurt()
 	{
 	}
