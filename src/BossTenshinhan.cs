@@ -117,8 +117,8 @@ public class BossTenshinhan : EnemyBase
             {
                 SoundManager.Instance.PlaySound(EncryptManager.decode("FwoDcRIPHwkCRQ=="));
                 SetAnimationState(1, fireAnimation, false);
-                BulletBoss b = PoolUtils.Spawn<BulletBoss>(skill1, gunTip.position, Quaternion.identity);
-                b.Move(FlipFace, bulletSpeed);
+                BulletBoss bullet = PoolUtils.Spawn<BulletBoss>(skill1, gunTip.position, Quaternion.identity);
+                bullet.Move(FlipFace, bulletSpeed);
                 // indexCheck is shared by all phases and is reset after the last shot, so each
                 // phase counts from zero.
                 indexCheck++;
@@ -133,8 +133,8 @@ public class BossTenshinhan : EnemyBase
 
     private void ActionShootSkill2()
     {
-        Vector3[] Wpath = { enemyTrans.position, pointFly.position };
-        enemyTrans.DOPath(Wpath, 1, PathType.Linear, PathMode.Ignore, 10, Color.green)
+        Vector3[] paths = { enemyTrans.position, pointFly.position };
+        enemyTrans.DOPath(paths, 1, PathType.Linear, PathMode.Ignore, 10, Color.green)
                     .SetDelay(1)
                     .SetEase(Ease.Linear)
                     .OnComplete(() =>
@@ -149,8 +149,8 @@ public class BossTenshinhan : EnemyBase
                                 // Eight bullets at 45 degree steps cover the full 360 degrees.
                                 for (int j = 0; j < 8; j++)
                                 {
-                                    BulletBoss b = PoolUtils.Spawn<BulletBoss>(skill2, gunTip.position, Quaternion.Euler(0, 0, (45 * j)));
-                                    b.Move(FlipFace, bulletSpeed);
+                                    BulletBoss bullet = PoolUtils.Spawn<BulletBoss>(skill2, gunTip.position, Quaternion.Euler(0, 0, (45 * j)));
+                                    bullet.Move(FlipFace, bulletSpeed);
 
                                 }
                                 indexCheck++;
@@ -167,8 +167,8 @@ public class BossTenshinhan : EnemyBase
 
     private void ActionShootSkill2Expand()
     {
-        Vector3 Po;
-        Transform[] PTrans = { pointBullet1, pointBullet2 };
+        Vector3 pos;
+        Transform[] pointBullets = { pointBullet1, pointBullet2 };
         for (int i = 1; i <= numberShoot; i++)
         {
             DOTween.Sequence().AppendInterval(fireRate * i).AppendCallback(() =>
@@ -176,13 +176,13 @@ public class BossTenshinhan : EnemyBase
                 SoundManager.Instance.PlaySound(EncryptManager.decode("FwoDcRIPHwkCRQ=="));
 
                 SetAnimationState(1, fireAnimation, false);
-                // Po is shared by every callback in this loop, but each callback sets it before
+                // pos is shared by every callback in this loop, but each callback sets it before
                 // spawning, so each burst picks its own random point.
-                Po = PTrans[Random.Range(0, PTrans.Length)].position;
+                pos = pointBullets[Random.Range(0, pointBullets.Length)].position;
                 for (int j = 0; j < 8; j++)
                 {
-                    BulletBoss b = PoolUtils.Spawn<BulletBoss>(skill4, Po, Quaternion.Euler(0, 0, 45 * j));
-                    b.Move(FlipFace, bulletSpeed);
+                    BulletBoss bullet = PoolUtils.Spawn<BulletBoss>(skill4, pos, Quaternion.Euler(0, 0, 45 * j));
+                    bullet.Move(FlipFace, bulletSpeed);
 
                 }
                 indexCheck++;
@@ -200,8 +200,8 @@ public class BossTenshinhan : EnemyBase
     {
         // GetTempStand switches between the two stand points, so the boss lands on a different
         // side each cycle.
-        Vector3[] Wpath = { enemyTrans.position, GetTempStand().position };
-        enemyTrans.DOPath(Wpath, 0.5f, PathType.Linear, PathMode.Ignore, 10, Color.green)
+        Vector3[] paths = { enemyTrans.position, GetTempStand().position };
+        enemyTrans.DOPath(paths, 0.5f, PathType.Linear, PathMode.Ignore, 10, Color.green)
             .SetDelay(1)
             .SetEase(Ease.Linear)
             .OnComplete(() =>
@@ -211,10 +211,10 @@ public class BossTenshinhan : EnemyBase
                 SetAnimationState(1, fireAnimation, false);
                 // Two bullets go in opposite directions from the same spot, one with true and one
                 // with false.
-                BulletBoss b1 = PoolUtils.Spawn<BulletBoss>(skill3, enemyTrans.position, Quaternion.identity);
-                b1.Move(true, bulletSpeed);
-                BulletBoss b2 = PoolUtils.Spawn<BulletBoss>(skill3, enemyTrans.position, Quaternion.identity);
-                b2.Move(false, bulletSpeed);
+                BulletBoss bulletRight = PoolUtils.Spawn<BulletBoss>(skill3, enemyTrans.position, Quaternion.identity);
+                bulletRight.Move(true, bulletSpeed);
+                BulletBoss bulletLeft = PoolUtils.Spawn<BulletBoss>(skill3, enemyTrans.position, Quaternion.identity);
+                bulletLeft.Move(false, bulletSpeed);
                 // A 2 second pause before the loop starts again at skill 1.
                 DOTween.Sequence().AppendInterval(2f).AppendCallback(() =>
                 {
