@@ -378,10 +378,10 @@ public class Boss5 : EnemyBase
 				SoundManager.Instance.PlaySound(EncryptManager.decode("FQoyTxUQFwYF"));
 				SoundManager.Instance.PlaySound(EncryptManager.decode("FwoDcRIPHwkCRQ=="));
 				SetAnimationState(1, fireAnimation, false);
-				BulletBoss bulletBoss = PoolUtils.Spawn<BulletBoss>(skill2, gunTip.position, Quaternion.identity);
-				bulletBoss.Move(true, bulletSpeed);
-				BulletBoss bulletBoss2 = PoolUtils.Spawn<BulletBoss>(skill2, gunTip.position, Quaternion.identity);
-				bulletBoss2.Move(false, bulletSpeed);
+				BulletBoss bulletRight = PoolUtils.Spawn<BulletBoss>(skill2, gunTip.position, Quaternion.identity);
+				bulletRight.Move(true, bulletSpeed);
+				BulletBoss bulletLeft = PoolUtils.Spawn<BulletBoss>(skill2, gunTip.position, Quaternion.identity);
+				bulletLeft.Move(false, bulletSpeed);
 				Vector3[] flyPoints = new Vector3[2]
 				{
 					fly1.position,
@@ -396,18 +396,18 @@ public class Boss5 : EnemyBase
 					{
 						SoundManager.Instance.PlaySound(EncryptManager.decode("FwoDcRIPHwkCRQ=="));
 						SetAnimationState(1, fireAnimation, false);
-						BulletBoss bl = PoolUtils.Spawn<BulletBoss>(skill4, pos, Quaternion.identity);
+						BulletBoss bulletBoss = PoolUtils.Spawn<BulletBoss>(skill4, pos, Quaternion.identity);
 						Vector3[] pathsBullet = new Vector3[3]
 						{
-							bl.transform.position,
+							bulletBoss.transform.position,
 							bullet_point.position,
 							ControllerManager.GetSongoku().transform.position
 						};
-						bl.transform.DOPath(pathsBullet, bulletSpeed * timeShootFollow * Time.fixedDeltaTime, PathType.CatmullRom, PathMode.TopDown2D).SetEase(Ease.Linear)
+						bulletBoss.transform.DOPath(pathsBullet, bulletSpeed * timeShootFollow * Time.fixedDeltaTime, PathType.CatmullRom, PathMode.TopDown2D).SetEase(Ease.Linear)
 							.OnComplete(delegate
 							{
-								PoolUtils.Spawn(EncryptManager.decode("OCoLSAQHAjgoHQcXVw=="), bl.transform.position, Quaternion.identity);
-								bl.DestroyBullet();
+								PoolUtils.Spawn(EncryptManager.decode("OCoLSAQHAjgoHQcXVw=="), bulletBoss.transform.position, Quaternion.identity);
+								bulletBoss.DestroyBullet();
 							})
 							.SetLookAt(-1f);
 						indexCheck++;
